@@ -1,0 +1,5 @@
+// The host: placeholder, filled by the engine work.
+public static class Program
+{
+    public static int Main(string[] args) { return 0; }
+}

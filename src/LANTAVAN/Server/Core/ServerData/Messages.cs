@@ -1,0 +1,14 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace LANTAVAN.Server.Core.ServerData
+{
+    public class Messages : ServerObject
+    {
+        public Messages(LocalData.Messages localMessages) { throw new global::System.NotImplementedException(); }
+    }
+}

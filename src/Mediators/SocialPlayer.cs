@@ -1,0 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Mediators
+{
+    public class SocialPlayer
+    {
+        public SocialUser User;
+        public SocialPlayerData Data;
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RestaurantLightProduct : RestaurantProduct
+{
+    public Color lightColor;
+    public Color ambientColor;
+}

@@ -1,0 +1,7 @@
+namespace Server
+{
+    // MessageButton imports this namespace and takes nothing from it.
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UserInterface
+{
+    public enum CloseTrigger
+    {
+        HandleSelf,
+        NextTap,
+        NextMatch,
+        StateChange,
+        ShortDelay,
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+using UserInterface.System;
+
+namespace UserInterface.States
+{
+    public class RestaurantState : UiState
+    {
+        public RestaurantState() { throw new global::System.NotImplementedException(); }
+        public bool IsViewingFriend { get; set; }
+    }
+}
