@@ -1,13 +1,28 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace UserInterface.System
 {
+    /// <summary>
+    /// A popup: a plain object whose view (a JSON view in Resources) PopupMachine shows and removes.
+    /// </summary>
     public abstract class Popup
     {
+        /// <summary>The Resources path of the popup's view.</summary>
+        protected abstract string ViewName { get; }
+
+        /// <summary>The popup's view while it is shown, else null.</summary>
+        public GameObject View { get; private set; }
+
+        /// <summary>Called once the view is in the scene: fill its texts, wire its buttons.</summary>
+        protected virtual void OnShow() { }
+
+        /// <summary>The popup's own close action, after its view is gone.</summary>
+        protected virtual void OnClose() { }
+
+        /// <summary>Instantiates the view and calls OnShow. Called by PopupMachine.</summary>
+        internal void Show() { throw new global::System.NotImplementedException(); }
+
+        /// <summary>Removes the view, runs OnClose, and lets PopupMachine show the next one waiting.</summary>
+        public void Close() { throw new global::System.NotImplementedException(); }
     }
 }
