@@ -7,8 +7,8 @@ namespace UserInterface.System
     /// </summary>
     public abstract class Popup
     {
-        /// <summary>The Resources path of the popup's view.</summary>
-        protected abstract string ViewName { get; }
+        /// <summary>The Resources path of the popup's view: by default the class name.</summary>
+        protected virtual string ViewName { get { return GetType().Name; } }
 
         /// <summary>The popup's view while it is shown, else null.</summary>
         public GameObject View { get; private set; }
