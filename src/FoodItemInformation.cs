@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// The food assets of one food library ("Food_Information_N"), by table setting id.
+/// </summary>
 public class FoodItemInformation : MonoBehaviour
 {
     public string[] foodIds;

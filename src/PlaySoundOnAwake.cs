@@ -1,11 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// Plays a sound when the object wakes, and again when asked.
+/// </summary>
 public class PlaySoundOnAwake : MonoBehaviour
 {
-    public void PlaySoundOnce() { throw new global::System.NotImplementedException(); }
+	public string soundName;
+
+	void Awake ()
+	{
+		PlaySoundOnce ();
+	}
+
+	public void PlaySoundOnce ()
+	{
+		AudioController.Instance.PlaySound (soundName);
+	}
 }

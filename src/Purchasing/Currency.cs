@@ -1,12 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Purchasing
 {
+    /// <summary>
+    /// Standard: coins; Premium: diamonds.
+    /// </summary>
     public enum Currency
     {
         Standard,

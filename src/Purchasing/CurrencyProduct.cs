@@ -1,12 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Purchasing
 {
+    /// <summary>
+    /// A pack of coins or diamonds, bought with real money.
+    /// </summary>
     public class CurrencyProduct : Product
     {
         public Currency Currency { get; set; }

@@ -1,15 +1,44 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
+using System.Linq;
+using LANTAVAN.Utilities;
+using Purchasing;
+using RestaurantBuilding;
 
 namespace LANTAVAN.Server
 {
+    /// <summary>
+    /// The player's restaurant on disk: its product ids, size and worth. A new player has the
+    /// default configuration.
+    /// </summary>
     public static class RestaurantStateAssistant
     {
-        public static RestaurantBuilding.RestaurantData Load() { throw new global::System.NotImplementedException(); }
-        public static void Save(RestaurantBuilding.RestaurantData data) { throw new global::System.NotImplementedException(); }
+        private const string FILE_NAME = "RestaurantState";
+
+        public class Saved
+        {
+            public List<string> products;
+            public int size;
+            public int worth;
+        }
+
+        public static RestaurantData Load()
+        {
+            Saved saved = FileIO.FileExists(FILE_NAME)
+                ? FileIO.Deserialize<Saved>(FileIO.ReadFromDisk<string>(FILE_NAME))
+                : new Saved { products = Constants.INTIAL_RESTAURANT_CONFIGURATION.ToList() };
+            return new RestaurantData(saved.products.Select(ProductList.GetProduct<RestaurantProduct>).ToList(),
+                                      saved.size, saved.worth);
+        }
+
+        public static void Save(RestaurantData data)
+        {
+            Saved saved = new Saved
+            {
+                products = data.activeProducts.Select(p => p == null ? null : p.Id).ToList(),
+                size = data.size,
+                worth = data.worth
+            };
+            FileIO.WriteToDisk(FileIO.SerializeToString(saved), FILE_NAME);
+        }
     }
 }

@@ -1,14 +1,24 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace UserInterface.States
 {
+    /// <summary>
+    /// The restaurant's capacity: how many patrons its tables seat.
+    /// </summary>
     public class RestaurantStatBar : MonoBehaviour
     {
-        public void PulseCapacity(bool pulse) { throw new global::System.NotImplementedException(); }
+        [SerializeField] private Text _capacity;
+        [SerializeField] private Animator _capacityAnim;
+
+        private void Update()
+        {
+            _capacity.text = PatronPlacement.Instance.SeatCount.ToString();
+        }
+
+        public void PulseCapacity(bool pulse)
+        {
+            _capacityAnim.SetBool("Pulse", pulse);
+        }
     }
 }
