@@ -30,8 +30,12 @@ namespace LANTAVAN.Server
                                       saved.size, saved.worth);
         }
 
+        /// <summary>
+        /// The restaurant's worth is what its products cost.
+        /// </summary>
         public static void Save(RestaurantData data)
         {
+            data.worth = data.activeProducts.Sum(p => p == null ? 0 : p.Price(Currency.Standard) + p.Price(Currency.Premium));
             Saved saved = new Saved
             {
                 products = data.activeProducts.Select(p => p == null ? null : p.Id).ToList(),

@@ -35,6 +35,11 @@ namespace UserInterface.States
             get { return "Ui_Restaurant"; }
         }
 
+        protected override string SoundPackageToLoad
+        {
+            get { return "SoundPackages/RestaurantSoundPackage"; }
+        }
+
         public override void BeginState()
         {
             base.BeginState();
