@@ -1,11 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>
+/// What a level asks for beyond its star scores.
+/// </summary>
 public enum FieldTarget
 {
-    BombFire,
+	Score,
+	Jelly,
+	Block,
+	Color,
+	Droppable,
+	BombFire
 }

@@ -1,11 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>
+/// A level as the map and the game screen get it from MatchMediator.
+/// </summary>
 public class LevelPrefab
 {
-    public LevelProfile profile;
+	public LevelProfile profile;
 }

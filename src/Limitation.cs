@@ -1,10 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>
+/// What runs out in a level.
+/// </summary>
 public enum Limitation
 {
+	Moves,
+	Time
 }

@@ -1,16 +1,60 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// The levels of Resources/Levels.json and the level that is running.
+/// </summary>
 public static class MatchMediator
 {
-    public static GameObject CurrentPayload { get; set; }
-    public static LevelProfile CurrentProfile { get; set; }
-    public static int CurrentLevelIndex { get; set; }
-    public static LevelPrefab GetLevelPrefab(int levelIndex) { throw new global::System.NotImplementedException(); }
-    public static bool IsQuestLevel(int levelIndex) { throw new global::System.NotImplementedException(); }
-    public static int DroppablesRemaining() { throw new global::System.NotImplementedException(); }
+	class LevelData
+	{
+		public List<int> questLevels = new List<int> ();
+		public List<LevelProfile> levels = new List<LevelProfile> ();
+	}
+
+	static LevelData _data;
+
+	static LevelData Data {
+		get { return _data ?? (_data = JsonConvert.DeserializeObject<LevelData> (System.Text.Encoding.UTF8.GetString (Resources.Load<TextAsset> ("Levels").bytes))); }
+	}
+
+	public static GameObject CurrentPayload { get; private set; }
+	public static LevelProfile CurrentProfile { get; private set; }
+	public static int CurrentLevelIndex { get; private set; }
+
+	public static LevelPrefab GetLevelPrefab (int levelIndex)
+	{
+		return new LevelPrefab { profile = Data.levels [levelIndex] };
+	}
+
+	public static bool IsQuestLevel (int levelIndex)
+	{
+		return Data.questLevels.Contains (levelIndex);
+	}
+
+	/// <summary>
+	/// The droppables of the running level that have not reached the bottom yet.
+	/// </summary>
+	public static int DroppablesRemaining ()
+	{
+		if (CurrentProfile == null || SessionAssistant.main == null) {
+			return 0;
+		}
+		return Mathf.Max (CurrentProfile.droppables - SessionAssistant.main.dropped, 0);
+	}
+
+	/// <summary>
+	/// Makes levelIndex the running level with a new payload, the root of its objects.
+	/// </summary>
+	public static GameObject Begin (int levelIndex)
+	{
+		if (CurrentPayload != null) {
+			Object.Destroy (CurrentPayload);
+		}
+		CurrentProfile = GetLevelPrefab (levelIndex).profile;
+		CurrentLevelIndex = levelIndex;
+		CurrentPayload = new GameObject ("Level " + (levelIndex + 1));
+		return CurrentPayload;
+	}
 }

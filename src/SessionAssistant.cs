@@ -1,14 +1,35 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// The running level's score, moves, colours still needed and droppables dropped. The board
+/// updates them as the level is played.
+/// </summary>
 public class SessionAssistant : MonoBehaviour
 {
-    public static SessionAssistant main;
-    public int score;
-    public int MovesRemaining { get; set; }
-    public int[] countOfEachTargetCount;
+	public static SessionAssistant main;
+	public int score;
+	public int dropped;
+	public int[] countOfEachTargetCount;
+
+	public int MovesRemaining { get; set; }
+
+	void Awake ()
+	{
+		main = this;
+	}
+
+	void OnDestroy ()
+	{
+		if (main == this) {
+			main = null;
+		}
+	}
+
+	public void Begin (LevelProfile profile)
+	{
+		score = 0;
+		dropped = 0;
+		MovesRemaining = profile.moves;
+		countOfEachTargetCount = (int[])profile.countOfEachTargetCount.Clone ();
+	}
 }

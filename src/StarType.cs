@@ -1,13 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 public enum StarType
 {
-    First,
-    Second,
-    Third,
+	First,
+	Second,
+	Third
 }
