@@ -1,11 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>Objects the game reaches from anywhere.</summary>
 public static class Global
 {
-    public static CurrencyDisplay PremiumCurrencyDisplay { get; set; }
+	/// <summary>The diamonds display of the currency bar.</summary>
+	public static CurrencyDisplay PremiumCurrencyDisplay { get; set; }
 }

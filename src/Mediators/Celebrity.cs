@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Mediators
 {
+    /// <summary>A celebrity; it is unlocked at its patron level.</summary>
     public class Celebrity
     {
         public int id;
+        public int patronLevel;
     }
 }

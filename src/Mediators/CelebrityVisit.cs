@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Mediators
 {
+    /// <summary>A celebrity's visit to the player's restaurant, from its start day for VisitDays days.</summary>
     public class CelebrityVisit
     {
         public Celebrity chosenCelebrity;
+        public int startDay;
     }
 }

@@ -1,13 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Mediators
 {
+    /// <summary>A message of the player's inbox.</summary>
     public class MessageShell
     {
+        public string text;
+        public bool read;
     }
 }

@@ -1,14 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
+using LANTAVAN.Localization;
+using Mediators;
 
 namespace Tutorials
 {
+    /// <summary>
+    /// Introduces the newest chapter by name once the plane has flown there.
+    /// </summary>
     public class RegionIntroPopup : UserInterface.System.Popup
     {
-        public RegionIntroPopup() { throw new global::System.NotImplementedException(); }
+        protected override void OnShow()
+        {
+            int chapter = System.Math.Min(ProgressionMediator.GetCompletedRegions(), ChapterMediator.GetChapterAmount() - 1);
+
+            SetText("Chapter", string.Format(LocalizationMediator.Localize("chapter"), chapter + 1));
+            SetText("Name", LocalizationMediator.Localize(ChapterMediator.GetChapterName(chapter)));
+        }
     }
 }

@@ -1,15 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 using UserInterface.System;
 
 namespace UserInterface
 {
+    /// <summary>
+    /// Asks whether the game may send notifications; the answer is kept in PlayerPrefs.
+    /// </summary>
     public class NotificationsPopup : Popup
     {
-        public NotificationsPopup() { throw new global::System.NotImplementedException(); }
+        protected override void OnShow()
+        {
+            OnTap("Allow", () => Answer(1));
+            OnTap("Deny", () => Answer(0));
+        }
+
+        private void Answer(int allowed)
+        {
+            PlayerPrefs.SetInt("NotificationsAllowed", allowed);
+            Close();
+        }
     }
 }

@@ -1,15 +1,35 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
+using LANTAVAN.Localization;
+using UserInterface.States;
 using UserInterface.System;
 
 namespace UserInterface.Popups
 {
+    /// <summary>
+    /// The level's number and its three star scores; play starts the level.
+    /// </summary>
     public class StartLevelPopup : Popup
     {
-        public StartLevelPopup(int levelIndex) { throw new global::System.NotImplementedException(); }
+        private readonly int _levelIndex;
+
+        public StartLevelPopup(int levelIndex)
+        {
+            _levelIndex = levelIndex;
+        }
+
+        protected override void OnShow()
+        {
+            LevelProfile profile = MatchMediator.GetLevelPrefab(_levelIndex).profile;
+
+            SetText("Level", string.Format(LocalizationMediator.Localize("startLevelLevel"), _levelIndex + 1));
+            SetText("Star1", profile.firstStarScore.ToString());
+            SetText("Star2", profile.secondStarScore.ToString());
+            SetText("Star3", profile.thirdStarScore.ToString());
+
+            OnTap("Play", () =>
+            {
+                Close();
+                StateMachine.LoadNewState(new MatchState(_levelIndex));
+            });
+        }
     }
 }

@@ -1,13 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace UserInterface.System
 {
     public interface IState
     {
+        void BeginState();
+        void Escape();
     }
 }

@@ -1,9 +1,11 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace UserInterface.System
 {
     /// <summary>
     /// A popup: a plain object whose view (a JSON view in Resources) PopupMachine shows and removes.
+    /// A child "Close" button of the view closes it.
     /// </summary>
     public abstract class Popup
     {
@@ -20,9 +22,41 @@ namespace UserInterface.System
         protected virtual void OnClose() { }
 
         /// <summary>Instantiates the view and calls OnShow. Called by PopupMachine.</summary>
-        internal void Show() { throw new global::System.NotImplementedException(); }
+        internal void Show()
+        {
+            View = Object.Instantiate(Resources.Load<GameObject>(ViewName));
+            View.transform.SetParent(PopupMachine.Root, false);
+            if (View.transform.Find("Close") != null)
+            {
+                OnTap("Close", Close);
+            }
+            OnShow();
+        }
 
         /// <summary>Removes the view, runs OnClose, and lets PopupMachine show the next one waiting.</summary>
-        public void Close() { throw new global::System.NotImplementedException(); }
+        public void Close()
+        {
+            if (View == null) { return; }
+
+            Object.Destroy(View);
+            View = null;
+            OnClose();
+            PopupMachine.Closed(this);
+        }
+
+        protected Transform Part(string path)
+        {
+            return View.transform.Find(path);
+        }
+
+        protected void SetText(string path, string text)
+        {
+            Part(path).GetComponent<Text>().text = text;
+        }
+
+        protected void OnTap(string path, global::System.Action action)
+        {
+            Part(path).GetComponent<Button>().onClick.AddListener(() => action());
+        }
     }
 }

@@ -1,13 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace UserInterface.System
 {
+    /// <summary>The script on a state's view; a back button calls Escape.</summary>
     public class UiControl : MonoBehaviour
     {
+        public void Escape()
+        {
+            StateMachine.State.Escape();
+        }
     }
 }
