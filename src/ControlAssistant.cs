@@ -1,10 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>While LockGameControl is set, the board takes no moves from the player.</summary>
 public static class ControlAssistant
 {
     public static bool LockGameControl { get; set; }

@@ -1,10 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>An analytics service that AnalyticsMediator sends every event to.</summary>
 public interface IAnalytic
 {
     void FireIndicator(string id);

@@ -1,10 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>The receipt-validation service's answer on a purchase.</summary>
 public enum PurchaseIntegrity
 {
+    Valid,
+    Invalid,
+    Unverified,
 }

@@ -1,10 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>Whether the screen may turn to landscape.</summary>
 public static class ScreenRotation
 {
     public static bool AllowLandscape { get; set; }

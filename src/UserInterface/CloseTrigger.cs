@@ -1,12 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace UserInterface
 {
+    /// <summary>What closes a TipPopup: its own button, the next tap, the next match, the next state
+    /// change, or a short delay.</summary>
     public enum CloseTrigger
     {
         HandleSelf,

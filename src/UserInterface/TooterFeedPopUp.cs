@@ -1,12 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace UserInterface
 {
+    /// <summary>While Freeze is set, the feed shows nothing new.</summary>
     public static class TooterFeedPopUp
     {
         public static bool Freeze { get; set; }

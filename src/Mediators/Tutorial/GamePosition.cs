@@ -1,12 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Mediators.Tutorial
 {
+    /// <summary>The places in the game where TutorialMediator.CheckForStep is asked for a step.</summary>
     public enum GamePosition
     {
         Title,

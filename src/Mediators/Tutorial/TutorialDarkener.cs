@@ -1,15 +1,26 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Mediators.Tutorial
 {
+    /// <summary>The darkening overlay of a tutorial step, one at a time, named by its id.</summary>
     public static class TutorialDarkener
     {
-        public static void Create(string id) { throw new global::System.NotImplementedException(); }
-        public static void Remove() { throw new global::System.NotImplementedException(); }
+        private static GameObject _current;
+
+        public static void Create(string id)
+        {
+            Remove();
+            _current = Object.Instantiate(Resources.Load<GameObject>("TutorialDarkener"));
+            _current.name = id;
+        }
+
+        public static void Remove()
+        {
+            if (_current != null)
+            {
+                Object.Destroy(_current);
+            }
+            _current = null;
+        }
     }
 }

@@ -1,12 +1,8 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace Mediators.Tutorial
 {
+    /// <summary>One step of a set: runs its action at its game position once IsReady says so.</summary>
     public class TutorialStep
     {
         public GamePosition GamePosition;
