@@ -41,6 +41,7 @@ namespace UnityEngine
         }
     }
 
+    [RequireComponent(typeof(ParticleSystemRenderer))]
     public sealed class ParticleSystem : Component
     {
         public float duration { get; set; } = 5;
@@ -75,6 +76,7 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
     public sealed class TrailRenderer : Renderer { }
+    public sealed class ParticleSystemRenderer : Renderer { }
 
     public class SpriteRenderer : Renderer
     {
