@@ -406,7 +406,7 @@ namespace UnityEngine
 
         static readonly object Skip = new object();
 
-        internal static bool Serialized(FieldInfo f) => (f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && !f.IsLiteral && !f.IsStatic &&
+        internal static bool Serialized(FieldInfo f) => !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && !f.IsLiteral && !f.IsStatic &&
             (f.DeclaringType.Namespace?.StartsWith("UnityEngine") == true || f.IsPublic || f.IsDefined(typeof(SerializeField)));
 
         /// <summary>Copies the serialized fields (Unity's rule; every field of engine types) re-pointing references.</summary>
