@@ -3,129 +3,109 @@
 using System.Collections.Generic;
 using System.Linq;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Animator : Behaviour
 {
-    public class Animator : Behaviour
+    Dictionary<string, bool> _p = new();
+    public void SetBool(string name, bool value) => _p[name] = value;
+    public bool GetBool(string name) => _p.TryGetValue(name, out bool v) && v;
+    /// <summary>A trigger stays set (GetBool reads it) until reset; there is no state machine to consume it.</summary>
+    public void SetTrigger(string name) => _p[name] = true;
+    public void ResetTrigger(string name) => _p[name] = false;
+}
+
+/// <summary>Plays for clipLength seconds (a stand-in setting for the missing clip), from Play() or, with
+/// playAutomatically, whenever it becomes enabled.</summary>
+public sealed class Animation : Behaviour
+{
+    double _end;
+    public bool playAutomatically { get; set; } = true;
+    public float clipLength { get; set; } = 1;
+    public bool isPlaying => isActiveAndEnabled && Engine.Now < _end;
+    public bool Play()
     {
-        Dictionary<string, float> _p = new Dictionary<string, float>();
-        float Get(string name) => _p.TryGetValue(name, out float v) ? v : 0;
-        public void SetBool(string name, bool value) => _p[name] = value ? 1 : 0;
-        public bool GetBool(string name) => Get(name) != 0;
-        /// <summary>A trigger stays set (GetBool reads it) until reset; there is no state machine to consume it.</summary>
-        public void SetTrigger(string name) => _p[name] = 1;
-        public void ResetTrigger(string name) => _p[name] = 0;
-        public void SetInteger(string name, int value) => _p[name] = value;
-        public int GetInteger(string name) => (int)Get(name);
-        public void SetFloat(string name, float value) => _p[name] = value;
-        public float GetFloat(string name) => Get(name);
+        _end = Engine.Now + clipLength;
+        return true;
     }
-
-    /// <summary>Plays for clipLength seconds (a stand-in setting for the missing clip), from Play() or, with
-    /// playAutomatically, whenever it becomes enabled.</summary>
-    public sealed class Animation : Behaviour
+    public bool Play(string animation) => Play();
+    public void Stop() => _end = 0;
+    void OnEnable()
     {
-        double _end;
-        public bool playAutomatically { get; set; } = true;
-        public float clipLength { get; set; } = 1;
-        public bool isPlaying => isActiveAndEnabled && Engine.Now < _end;
-        public bool Play()
-        {
-            _end = Engine.Now + clipLength;
-            return true;
-        }
-        public bool Play(string animation) => Play();
-        public void Stop() => _end = 0;
-        void OnEnable()
-        {
-            if (playAutomatically) Play();
-        }
+        if (playAutomatically) Play();
     }
+}
 
-    [RequireComponent(typeof(ParticleSystemRenderer))]
-    public sealed class ParticleSystem : Component
+[RequireComponent(typeof(ParticleSystemRenderer))]
+public sealed class ParticleSystem : Component
+{
+    public float duration { get; set; } = 5;
+    public float startLifetime { get; set; } = 5;
+    public uint randomSeed { get; set; }
+    public bool playOnAwake { get; set; } = true;
+    public bool isPlaying { get; private set; }
+    public void Play(bool withChildren = true) => Each(withChildren, p => p.isPlaying = true);
+    public void Stop(bool withChildren = true) => Each(withChildren, p => p.isPlaying = false);
+    void Each(bool children, System.Action<ParticleSystem> a)
     {
-        public float duration { get; set; } = 5;
-        public float startLifetime { get; set; } = 5;
-        public uint randomSeed { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public bool loop { get; set; } = true;
-        public bool isPlaying { get; private set; }
-        public void Play(bool withChildren = true) => Each(withChildren, p => p.isPlaying = true);
-        public void Stop(bool withChildren = true) => Each(withChildren, p => p.isPlaying = false);
-        public void Clear(bool withChildren = true) { }
-        void Each(bool children, System.Action<ParticleSystem> a)
-        {
-            foreach (ParticleSystem p in children ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }) a(p);
-        }
+        foreach (ParticleSystem p in children ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }) a(p);
     }
+}
 
-    public class Renderer : Component
+public class Renderer : Component
+{
+    public bool enabled { get; set; } = true;
+    public string sortingLayerName { get; set; } = "Default";
+    public int sortingOrder { get; set; }
+    public Material[] sharedMaterials { get; set; } = new Material[0];
+    public Material sharedMaterial
     {
-        public bool enabled { get; set; } = true;
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingOrder { get; set; }
-        public Material[] sharedMaterials { get; set; } = new Material[0];
-        public Material[] materials { get => sharedMaterials; set => sharedMaterials = value; }
-        public Material sharedMaterial
-        {
-            get => sharedMaterials.FirstOrDefault();
-            set => sharedMaterials = new[] { value };
-        }
-        public Material material { get => sharedMaterial ?? (sharedMaterial = new Material((Shader)null)); set => sharedMaterial = value; }
+        get => sharedMaterials.FirstOrDefault();
+        set => sharedMaterials = new[] { value };
     }
+    public Material material { get => sharedMaterial ?? (sharedMaterial = new Material((Shader)null)); set => sharedMaterial = value; }
+}
 
-    public class MeshRenderer : Renderer { }
-    public sealed class TrailRenderer : Renderer { }
-    public sealed class ParticleSystemRenderer : Renderer { }
+public class MeshRenderer : Renderer { }
+public sealed class TrailRenderer : Renderer { }
+public sealed class ParticleSystemRenderer : Renderer { }
 
-    public class SpriteRenderer : Renderer
+public class Material : Object
+{
+    Dictionary<string, Color> _c = new();
+    public Material(Shader shader) { this.shader = shader ?? new Shader { name = "Standard" }; name = this.shader.name; }
+    public Material(Material source)
     {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
+        shader = source.shader;
+        name = source.name;
+        _c = new Dictionary<string, Color>(source._c);
     }
+    Material() : this((Shader)null) { }
+    internal override Object Dup() => new Material(this);
+    public Shader shader { get; set; }
+    public void SetColor(string name, Color value) => _c[name] = value;
+    public Color GetColor(string name) => _c.TryGetValue(name, out Color c) ? c : new Color(0, 0, 0, 0);
+}
 
-    public class Material : Object
-    {
-        Dictionary<string, Color> _c = new Dictionary<string, Color>();
-        public Material(Shader shader) { this.shader = shader ?? new Shader { name = "Standard" }; name = this.shader.name; }
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            _c = new Dictionary<string, Color>(source._c);
-        }
-        Material() : this((Shader)null) { }
-        internal override Object Dup() => new Material(this);
-        public Shader shader { get; set; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public void SetColor(string name, Color value) => _c[name] = value;
-        public Color GetColor(string name) => _c.TryGetValue(name, out Color c) ? c : new Color(0, 0, 0, 0);
-        public bool HasProperty(string name) => _c.ContainsKey(name);
-    }
+public sealed class Shader : Object
+{
+    /// <summary>No shaders exist here: a named placeholder.</summary>
+    public static Shader Find(string name) => new Shader { name = name };
+}
 
-    public sealed class Shader : Object
-    {
-        /// <summary>No shaders exist here: a named placeholder.</summary>
-        public static Shader Find(string name) => new Shader { name = name };
-    }
+public sealed class Camera : Behaviour
+{
+    public float orthographicSize { get; set; } = 5;
+    public static Camera main => FindObjectOfType<Camera>();
+}
 
-    public sealed class Camera : Behaviour
+public static class Screen
+{
+    public static int width { get; private set; } = 1080;
+    public static int height { get; private set; } = 1920;
+    public static void SetResolution(int width, int height, bool fullscreen)
     {
-        public float orthographicSize { get; set; } = 5;
-        public bool orthographic { get; set; } = true;
-        public Color backgroundColor { get; set; }
-        public float aspect => (float)Screen.width / Screen.height;
-        public static Camera main => FindObjectOfType<Camera>();
-    }
-
-    public static class Screen
-    {
-        public static int width { get; private set; } = 1080;
-        public static int height { get; private set; } = 1920;
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        Screen.width = width;
+        Screen.height = height;
     }
 }

@@ -5,316 +5,270 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Object
 {
-    public class Object
+    internal bool _destroyed;
+    public virtual string name { get; set; }
+
+    static bool Dead(Object o) => ReferenceEquals(o, null) || o._destroyed;
+    public static implicit operator bool(Object exists) => !Dead(exists);
+    public static bool operator ==(Object x, Object y) => ReferenceEquals(y, null) ? Dead(x) : ReferenceEquals(x, null) ? Dead(y) : ReferenceEquals(x, y);
+    public static bool operator !=(Object x, Object y) => !(x == y);
+    public override bool Equals(object other) => (other == null || other is Object) && this == (Object)other;
+    public override int GetHashCode() => base.GetHashCode();
+    public override string ToString() => _destroyed ? "null" : name + " (" + GetType().FullName + ")";
+    internal virtual Object Dup() => (Object)MemberwiseClone();
+
+    public static void Destroy(Object obj, float t = 0f) => Engine.Doom(obj, t);
+    public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Engine.Kill(obj); }
+    public static void DontDestroyOnLoad(Object target)
     {
-        internal bool _destroyed;
-        public virtual string name { get; set; }
+        var t = (target as GameObject)?.transform ?? (target as Component)?.transform;
+        if (t != null) t.root._go._kept = true;
+    }
+    public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
+    public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, null, null);
+    public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
+        (T)Engine.Clone(original, parent, null, null, worldPositionStays);
+    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, position, rotation);
+    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, position, rotation);
+    public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+    public static Object FindObjectOfType(Type type) => Engine.Live(type).FirstOrDefault();
+    public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live(typeof(T)).Cast<T>().ToArray();
+    public static Object[] FindObjectsOfType(Type type) => Engine.Live(type).ToArray();
+}
 
-        static bool Dead(Object o) => ReferenceEquals(o, null) || o._destroyed;
-        public static implicit operator bool(Object exists) => !Dead(exists);
-        public static bool operator ==(Object x, Object y) => ReferenceEquals(y, null) ? Dead(x) : ReferenceEquals(x, null) ? Dead(y) : ReferenceEquals(x, y);
-        public static bool operator !=(Object x, Object y) => !(x == y);
-        public override bool Equals(object other) => (other == null || other is Object) && this == (Object)other;
-        public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => _destroyed ? "null" : name + " (" + GetType().FullName + ")";
-        internal virtual Object Dup() => (Object)MemberwiseClone();
+public sealed class GameObject : Object
+{
+    internal List<Component> _comps = new();
+    internal bool _active = true, _live, _kept;
 
-        public static void Destroy(Object obj, float t = 0f) => Engine.Doom(obj, t);
-        public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Engine.Kill(obj); }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            var t = (target as GameObject)?.transform ?? (target as Component)?.transform;
-            if (t != null) t.root._go._kept = true;
-        }
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)Engine.Clone(original, parent, null, null, worldPositionStays);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, position, rotation);
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type) => Engine.Live(type).FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live(typeof(T)).Cast<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Engine.Live(type).ToArray();
+    public GameObject(string name, params Type[] components) : this(name, true)
+    {
+        foreach (Type t in components) AddComponent(t);
+    }
+    internal GameObject(string name, bool live)
+    {
+        this.name = name;
+        _comps.Add(new Transform { _go = this });
+        if (live) { _live = true; Engine.Objects.Add(this); }
     }
 
-    public sealed class GameObject : Object
+    public Transform transform => (Transform)_comps[0];
+    public GameObject gameObject => this;
+    public bool activeSelf => _active;
+    public bool activeInHierarchy => _active && (transform._parent == null || transform._parent._go.activeInHierarchy);
+    public void SetActive(bool value)
     {
-        internal List<Component> _comps = new List<Component>();
-        internal bool _active = true, _live, _kept;
-
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-        internal GameObject(string name, bool live)
-        {
-            this.name = name;
-            _comps.Add(new Transform { _go = this });
-            if (live) { _live = true; Engine.Objects.Add(this); }
-        }
-
-        public Transform transform => (Transform)_comps[0];
-        public GameObject gameObject => this;
-        public int layer { get; set; }
-        public bool activeSelf => _active;
-        public bool activeInHierarchy => _active && (transform._parent == null || transform._parent._go.activeInHierarchy);
-        public void SetActive(bool value)
-        {
-            if (_active == value) return;
-            _active = value;
-            Engine.Refresh(this);
-        }
-
-        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => _comps.FirstOrDefault(type.IsInstanceOfType);
-        public T[] GetComponents<T>() => _comps.Where(c => c is T).Cast<T>().ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            Collect(transform, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect<T>(Transform t, bool inactive, List<T> list)
-        {
-            if (!inactive && !t._go.activeInHierarchy) return;
-            list.AddRange(t._go._comps.OfType<T>());
-            foreach (Transform c in t._children) Collect(c, inactive, list);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t._parent)
-                if (t._go.activeInHierarchy && t._go.GetComponent(typeof(T)) is T c) return c;
-            return default(T);
-        }
-
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type type)
-        {
-            if (typeof(Transform).IsAssignableFrom(type))
-            {
-                if (!type.IsInstanceOfType(transform)) ToRect();
-                return transform;
-            }
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type t in r.types)
-                    if (!t.IsAbstract && GetComponent(t) == null) AddComponent(t);
-            var c = (Component)Activator.CreateInstance(type, true);
-            c._go = this;
-            _comps.Add(c);
-            if (c is Behaviour b) Engine.Refresh(b);
-            return c;
-        }
-
-        internal void ToRect()
-        {
-            Transform o = transform;
-            var r = new RectTransform { _go = this, _parent = o._parent, _children = o._children, _pos = o._pos, _rot = o._rot, _scale = o._scale };
-            foreach (Transform c in r._children) c._parent = r;
-            if (o._parent != null) o._parent._children[o._parent._children.IndexOf(o)] = r;
-            _comps[0] = r;
-            o._destroyed = true;
-        }
-
-        public static GameObject Find(string name) => name.Contains("/") ? Engine.Find(name)
-            : Engine.Objects.FirstOrDefault(g => g.name == name && !g._destroyed && g.activeInHierarchy);
+        if (_active == value) return;
+        _active = value;
+        Engine.Refresh(this);
     }
 
-    public class Component : Object
+    public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
+    public Component GetComponent(Type type) => _comps.FirstOrDefault(type.IsInstanceOfType);
+    public T[] GetComponents<T>() => _comps.Where(c => c is T).Cast<T>().ToArray();
+    public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+    public T[] GetComponentsInChildren<T>(bool includeInactive = false)
     {
-        internal GameObject _go;
-        internal bool _awoken, _on, _started;
-
-        public GameObject gameObject => _go;
-        public Transform transform => _go.transform;
-        public override string name { get => _go?.name; set => _go.name = value; }
-        public T GetComponent<T>() => _go.GetComponent<T>();
-        public Component GetComponent(Type type) => _go.GetComponent(type);
-        public T[] GetComponents<T>() => _go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => _go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => _go.GetComponentInParent<T>();
+        var list = new List<T>();
+        Collect(transform, includeInactive, list);
+        return list.ToArray();
+    }
+    static void Collect<T>(Transform t, bool inactive, List<T> list)
+    {
+        if (!inactive && !t._go.activeInHierarchy) return;
+        list.AddRange(t._go._comps.OfType<T>());
+        foreach (Transform c in t._children) Collect(c, inactive, list);
     }
 
-    public class Behaviour : Component
+    public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+    public Component AddComponent(Type type)
     {
-        bool _enabled = true;
-        public bool enabled
+        if (typeof(Transform).IsAssignableFrom(type))
         {
-            get => _enabled;
-            set { if (_enabled == value) return; _enabled = value; Engine.Refresh(this); }
+            if (!type.IsInstanceOfType(transform)) ToRect();
+            return transform;
         }
-        public bool isActiveAndEnabled => _on;
+        foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+            foreach (Type t in r.types)
+                if (!t.IsAbstract && GetComponent(t) == null) AddComponent(t);
+        var c = (Component)Activator.CreateInstance(type, true);
+        c._go = this;
+        _comps.Add(c);
+        if (c is Behaviour b) Engine.Refresh(b);
+        return c;
     }
 
-    public class MonoBehaviour : Behaviour
+    internal void ToRect()
     {
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
-        public Coroutine StartCoroutine(string methodName, object value = null) =>
-            Engine.StartCo(this, Engine.CallNamed(this, methodName, value) as IEnumerator, methodName);
-        public void StopCoroutine(Coroutine routine) => Engine.Stop(this, c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => Engine.Stop(this, c => c.root == routine);
-        public void StopCoroutine(string methodName) => Engine.Stop(this, c => c.name == methodName);
-        public void StopAllCoroutines() => Engine.Stop(this, c => !c.invoke);
-        public void Invoke(string methodName, float time) => Engine.StartCo(this, Later(methodName, time), methodName).invoke = true;
-        public void CancelInvoke() => Engine.Stop(this, c => c.invoke);
-        IEnumerator Later(string methodName, float time)
+        Transform o = transform;
+        var r = new RectTransform { _go = this, _parent = o._parent, _children = o._children, _pos = o._pos, _rot = o._rot, _scale = o._scale };
+        foreach (Transform c in r._children) c._parent = r;
+        if (o._parent != null) o._parent._children[o._parent._children.IndexOf(o)] = r;
+        _comps[0] = r;
+        o._destroyed = true;
+    }
+
+    public static GameObject Find(string name) => name.Contains("/") ? Engine.Find(name)
+        : Engine.Objects.FirstOrDefault(g => g.name == name && !g._destroyed && g.activeInHierarchy);
+}
+
+public class Component : Object
+{
+    internal GameObject _go;
+    internal bool _awoken, _on, _started;
+
+    public GameObject gameObject => _go;
+    public Transform transform => _go.transform;
+    public override string name { get => _go?.name; set => _go.name = value; }
+    public T GetComponent<T>() => _go.GetComponent<T>();
+    public Component GetComponent(Type type) => _go.GetComponent(type);
+    public T[] GetComponents<T>() => _go.GetComponents<T>();
+    public T GetComponentInChildren<T>(bool includeInactive = false) => _go.GetComponentInChildren<T>(includeInactive);
+    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
+}
+
+public class Behaviour : Component
+{
+    bool _enabled = true;
+    public bool enabled
+    {
+        get => _enabled;
+        set { if (_enabled == value) return; _enabled = value; Engine.Refresh(this); }
+    }
+    public bool isActiveAndEnabled => _on;
+}
+
+public class MonoBehaviour : Behaviour
+{
+    public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
+    public Coroutine StartCoroutine(string methodName, object value = null) =>
+        Engine.StartCo(this, Engine.CallNamed(this, methodName, value) as IEnumerator, methodName);
+    public void StopCoroutine(Coroutine routine) => Engine.Stop(this, c => c == routine);
+    public void StopCoroutine(IEnumerator routine) => Engine.Stop(this, c => c.root == routine);
+    public void StopCoroutine(string methodName) => Engine.Stop(this, c => c.name == methodName);
+    public void StopAllCoroutines() => Engine.Stop(this, c => true);
+}
+
+public class Transform : Component, IEnumerable
+{
+    [NonSerialized] internal Transform _parent;
+    [NonSerialized] internal List<Transform> _children = new();
+    internal Vector3 _pos, _scale = Vector3.one;
+    internal Quaternion _rot = Quaternion.identity;
+
+    public Vector3 localPosition { get => _pos; set => _pos = value; }
+    public Quaternion localRotation { get => _rot; set => _rot = value; }
+    public Vector3 localScale { get => _scale; set => _scale = value; }
+    public Vector3 localEulerAngles { get => _rot.eulerAngles; set => _rot = Quaternion.Euler(value); }
+    public Vector3 lossyScale => _parent == null ? _scale : Vector3.Scale(_parent.lossyScale, _scale);
+    public Vector3 position
+    {
+        get => _parent == null ? _pos : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, _pos);
+        set => _pos = _parent == null ? value : Vector3.Scale(Inv(_parent.lossyScale), Quaternion.Inverse(_parent.rotation) * (value - _parent.position));
+    }
+    public Quaternion rotation
+    {
+        get => _parent == null ? _rot : _parent.rotation * _rot;
+        set => _rot = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+    }
+    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+    static Vector3 Inv(Vector3 s) => new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z);
+
+    public Transform parent { get => _parent; set => SetParent(value); }
+    public Transform root => _parent == null ? this : _parent.root;
+    public int childCount => _children.Count;
+    public Transform GetChild(int index) => _children[index];
+    public void SetParent(Transform parent) => SetParent(parent, true);
+    public void SetParent(Transform parent, bool worldPositionStays)
+    {
+        if (ReferenceEquals(parent, _parent)) return;
+        Vector3 p = position, s = lossyScale;
+        Quaternion r = rotation;
+        _parent?._children.Remove(this);
+        _parent = parent;
+        parent?._children.Add(this);
+        if (worldPositionStays)
         {
-            yield return new WaitForSeconds(time);
-            Engine.CallNamed(this, methodName, null);
+            position = p;
+            rotation = r;
+            _scale = parent == null ? s : Vector3.Scale(s, Inv(parent.lossyScale));
         }
-        public static void print(object message) => Debug.Log(message);
+        Engine.Refresh(_go);
     }
-
-    public class Transform : Component, IEnumerable
+    public int GetSiblingIndex() => _parent == null ? 0 : _parent._children.IndexOf(this);
+    public void SetSiblingIndex(int index)
     {
-        [NonSerialized] internal Transform _parent;
-        [NonSerialized] internal List<Transform> _children = new List<Transform>();
-        internal Vector3 _pos, _scale = Vector3.one;
-        internal Quaternion _rot = Quaternion.identity;
+        if (_parent == null) return;
+        _parent._children.Remove(this);
+        _parent._children.Insert(Math.Max(0, Math.Min(index, _parent._children.Count)), this);
+    }
+    public void SetAsFirstSibling() => SetSiblingIndex(0);
+    public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+    public Transform Find(string n)
+    {
+        Transform t = this;
+        foreach (string part in n.Split('/'))
+            if ((t = t._children.FirstOrDefault(c => c.name == part)) == null) return null;
+        return t;
+    }
+    public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
+}
 
-        public Vector3 localPosition { get => _pos; set => _pos = value; }
-        public Quaternion localRotation { get => _rot; set => _rot = value; }
-        public Vector3 localScale { get => _scale; set => _scale = value; }
-        public Vector3 localEulerAngles { get => _rot.eulerAngles; set => _rot = Quaternion.Euler(value); }
-        public Vector3 lossyScale => _parent == null ? _scale : Vector3.Scale(_parent.lossyScale, _scale);
-        public Vector3 position
+public sealed class RectTransform : Transform
+{
+    public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+    public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+    public Vector2 anchoredPosition { get; set; }
+    public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
+    public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+    public Rect rect
+    {
+        get
         {
-            get => _parent == null ? _pos : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, _pos);
-            set => _pos = _parent == null ? value : Vector3.Scale(Inv(_parent.lossyScale), Quaternion.Inverse(_parent.rotation) * (value - _parent.position));
+            Vector2 p = _parent is RectTransform r ? r.rect.size : new Vector2(Screen.width, Screen.height);
+            float w = sizeDelta.x + (anchorMax.x - anchorMin.x) * p.x, h = sizeDelta.y + (anchorMax.y - anchorMin.y) * p.y;
+            return new Rect(-pivot.x * w, -pivot.y * h, w, h);
         }
-        public Quaternion rotation
-        {
-            get => _parent == null ? _rot : _parent.rotation * _rot;
-            set => _rot = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
-        }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        static Vector3 Inv(Vector3 s) => new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z);
-
-        public Transform parent { get => _parent; set => SetParent(value); }
-        public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => _children.Count;
-        public Transform GetChild(int index) => _children[index];
-        public void SetParent(Transform parent) => SetParent(parent, true);
-        public void SetParent(Transform parent, bool worldPositionStays)
-        {
-            if (ReferenceEquals(parent, _parent)) return;
-            Vector3 p = position, s = lossyScale;
-            Quaternion r = rotation;
-            _parent?._children.Remove(this);
-            _parent = parent;
-            parent?._children.Add(this);
-            if (worldPositionStays)
-            {
-                position = p;
-                rotation = r;
-                _scale = parent == null ? s : Vector3.Scale(s, Inv(parent.lossyScale));
-            }
-            Engine.Refresh(_go);
-        }
-        public bool IsChildOf(Transform parent) => this == parent || (_parent != null && _parent.IsChildOf(parent));
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent._children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent == null) return;
-            _parent._children.Remove(this);
-            _parent._children.Insert(Math.Max(0, Math.Min(index, _parent._children.Count)), this);
-        }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-                if ((t = t._children.FirstOrDefault(c => c.name == part)) == null) return null;
-            return t;
-        }
-        public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
-    }
-
-    public sealed class RectTransform : Transform
-    {
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get; set; }
-        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Rect rect
-        {
-            get
-            {
-                Vector2 p = _parent is RectTransform r ? r.rect.size : new Vector2(Screen.width, Screen.height);
-                float w = sizeDelta.x + (anchorMax.x - anchorMin.x) * p.x, h = sizeDelta.y + (anchorMax.y - anchorMin.y) * p.y;
-                return new Rect(-pivot.x * w, -pivot.y * h, w, h);
-            }
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        internal Type[] types;
-        public RequireComponent(params Type[] requiredComponents) { types = requiredComponents; }
-    }
-
-    public class YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-    public sealed class Coroutine : YieldInstruction
-    {
-        internal MonoBehaviour owner;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal IEnumerator root;
-        internal string name;
-        internal object wait;
-        internal long frame;
-        internal double until;
-        internal bool done, invoke;
-    }
-    /// <summary>Waits while keepWaiting is true (checked each frame).</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> _f;
-        public WaitUntil(Func<bool> predicate) { _f = predicate; }
-        public override bool keepWaiting => !_f();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> _f;
-        public WaitWhile(Func<bool> predicate) { _f = predicate; }
-        public override bool keepWaiting => _f();
     }
 }
 
-namespace UnityEngine.SceneManagement
-{
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class SerializeField : Attribute { }
 
-    public static class SceneManager
-    {
-        /// <summary>Loads at once: every root object not kept with DontDestroyOnLoad is destroyed (no scene content is written).</summary>
-        public static void LoadScene(string sceneName) => Engine.LoadScene(sceneName);
-        public static Scene GetActiveScene() => new Scene { name = Engine.SceneName };
-    }
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+public sealed class RequireComponent : Attribute
+{
+    internal Type[] types;
+    public RequireComponent(params Type[] requiredComponents) { types = requiredComponents; }
+}
+
+public class YieldInstruction { }
+public sealed class WaitForEndOfFrame : YieldInstruction { }
+public sealed class WaitForSeconds : YieldInstruction
+{
+    internal float seconds;
+    public WaitForSeconds(float seconds) { this.seconds = seconds; }
+}
+public sealed class Coroutine : YieldInstruction
+{
+    internal MonoBehaviour owner;
+    internal Stack<IEnumerator> stack = new();
+    internal IEnumerator root;
+    internal string name;
+    internal object wait;
+    internal long frame;
+    internal double until;
+    internal bool done;
+}
+/// <summary>Waits while keepWaiting is true (checked each frame).</summary>
+public abstract class CustomYieldInstruction : IEnumerator
+{
+    public abstract bool keepWaiting { get; }
+    public object Current => null;
+    public bool MoveNext() => keepWaiting;
+    public void Reset() { }
 }
