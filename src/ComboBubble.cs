@@ -1,12 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
+using LANTAVAN.Localization;
 using UnityEngine.UI;
 
+/// <summary>
+/// A combo pop-up; its text is given, or the localized combo text of an index.
+/// </summary>
 public class ComboBubble : PoolableMonoBehaviour
 {
-    public void SetText(string text) { throw new global::System.NotImplementedException(); }
-    public void SetText(int index) { throw new global::System.NotImplementedException(); }
+	public Text text;
+
+	public void SetText (string value)
+	{
+		text.text = value;
+	}
+
+	public void SetText (int index)
+	{
+		SetText (LocalizationMediator.Localize ("combo" + index));
+	}
 }

@@ -1,13 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 public interface IPool
 {
-    IPoolable GetObject();
-    void ReturnObject(IPoolable obj);
-    void Preload();
+	IPoolable GetObject ();
+	void ReturnObject (IPoolable obj);
+	void Preload ();
 }

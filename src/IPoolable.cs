@@ -1,10 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 public interface IPoolable
 {
+	IPool Pool { get; set; }
+	void Begin ();
+	void Return ();
 }

@@ -1,11 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>
+/// The match's shared resources.
+/// </summary>
 public static class MatchResources
 {
-    public static ChipResources Chips { get; set; }
+	static ChipResources _chips;
+
+	public static ChipResources Chips {
+		get { return _chips ?? (_chips = ChipResources.Load ()); }
+	}
 }

@@ -1,3 +1,4 @@
+using Mediators.Tutorial;
 using UserInterface.System;
 
 namespace UserInterface.States
@@ -13,5 +14,16 @@ namespace UserInterface.States
         }
 
         public int LevelIndex { get; private set; }
+
+        public override string SceneToLoad { get { return "Game"; } }
+        protected override string UiToLoad { get { return "Ui_Game"; } }
+        protected override string SoundPackageToLoad { get { return "SoundPackages/GameSoundPackage"; } }
+
+        public override void BeginState()
+        {
+            base.BeginState();
+            MatchRunner.Spawn(LevelIndex);
+            TutorialMediator.CheckForStep(GamePosition.GameStart);
+        }
     }
 }
