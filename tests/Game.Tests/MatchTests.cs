@@ -9,7 +9,7 @@ using Xunit;
 
 public class MatchTests : TestWorld
 {
-    // Levels.json: 0 score, 1 jelly (14), 2 colours (10 and 13), 3 plates (7), 14 time, 29 droppables (3), 44 bombs (5, 2, 0).
+    // Levels.json: 0 score, 1 jelly (14), 2 colours (10 and 13), 3 plates (7), 14 time, 29 droppables (4), 44 bombs (5, 2, 0).
     static void Play(int level)
     {
         new GameObject("Start").AddComponent<GameStart>();
@@ -57,10 +57,10 @@ public class MatchTests : TestWorld
         Engine.Step();
         Assert.NotEqual(payload, MatchMediator.CurrentPayload);
         Assert.Equal(0, ExplosionTracker.GetByIndex(0));
-        Assert.Equal(3, MatchMediator.DroppablesRemaining());
-        SessionAssistant.main.dropped = 2;
+        Assert.Equal(4, MatchMediator.DroppablesRemaining());
+        SessionAssistant.main.dropped = 3;
         Assert.Equal(1, MatchMediator.DroppablesRemaining());
-        SessionAssistant.main.dropped = 5;
+        SessionAssistant.main.dropped = 6;
         Assert.Equal(0, MatchMediator.DroppablesRemaining());
     }
 
@@ -200,7 +200,7 @@ public class MatchTests : TestWorld
         var slots = new GameObject("Slots");
         var fx = new GameObject("Fx");
         var ps = fx.AddComponent<ParticleSystem>();
-        var renderer = fx.AddComponent<MeshRenderer>();
+        var renderer = fx.GetComponent<Renderer>();
         ps.startLifetime = 0.5f;
         var effect = fx.AddComponent<ParticleEffect>();
         effect.sortingLayer = "Effects";
