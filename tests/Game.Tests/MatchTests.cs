@@ -146,6 +146,7 @@ public class MatchTests : TestWorld
         Assert.False(Shown("Colors/C0"));
         Assert.Equal("10", Hud<Text>("Colors/C2/N").text);
         Assert.Equal("13", Hud<Text>("Colors/C4/N").text);
+        Assert.Equal("chip_blue", Hud<Image>("Colors/C4").sprite.name);
         Assert.False(Shown("Bombs/B0"));
         SessionAssistant.main.countOfEachTargetCount[2] = -1;
         Engine.Step();
