@@ -24,6 +24,12 @@ public abstract class TestWorld : IDisposable
         Directory.CreateDirectory(Dir);
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Dir, "persistent"));
         Environment.SetEnvironmentVariable("PARSE_DATA_PATH", Path.Combine(Dir, "parse"));
+        Restart();
+    }
+
+    /// <summary>A new run of the program on the same install: the test's folders stay.</summary>
+    protected static void Restart()
+    {
         ResetStatics();
         Engine.Reset();
     }
@@ -44,16 +50,22 @@ public abstract class TestWorld : IDisposable
             foreach (Type t in types)
             {
                 RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                // What an explicit static constructor builds is kept as it is (it can't be run again).
+                bool keep = t.TypeInitializer != null && (t.Attributes & TypeAttributes.BeforeFieldInit) == 0;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (!f.IsLiteral && !f.IsInitOnly) _initial.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+                    if (!f.IsLiteral && !f.IsInitOnly) _initial.Add(new KeyValuePair<FieldInfo, object>(f, keep ? new Kept(f.GetValue(null)) : f.GetValue(null)));
                 }
             }
         }
         foreach (var pair in _initial)
         {
             object value = pair.Value;
-            if (value != null && !(value is string) && !value.GetType().IsValueType && !value.GetType().IsArray)
+            if (value is Kept kept)
+            {
+                value = kept.Value;
+            }
+            else if (value != null && !(value is string) && !value.GetType().IsValueType && !value.GetType().IsArray)
             {
                 // A collection or object made by the field's initialiser: start again with a new one.
                 ConstructorInfo ctor = value.GetType().GetConstructor(Type.EmptyTypes);
@@ -61,5 +73,11 @@ public abstract class TestWorld : IDisposable
             }
             pair.Key.SetValue(null, value);
         }
+    }
+
+    sealed class Kept
+    {
+        public readonly object Value;
+        public Kept(object value) { Value = value; }
     }
 }
