@@ -35,7 +35,7 @@ public class MatchTests : TestWorld
         return Engine.LogLines.Count(l => l.Contains("play " + clip + " "));
     }
 
-    [Fact]
+    [Fact(Skip = "waits on assets")]
     public void PlayButtonSpawnsTheLevelWithItsState()
     {
         Play(1);
@@ -110,7 +110,7 @@ public class MatchTests : TestWorld
         Assert.False(warn.GetBool("On"));
     }
 
-    [Fact]
+    [Fact(Skip = "waits on assets")]
     public void JellyAndPlateCountsTickAtZeroAndMasksFollowTheLevel()
     {
         Play(1);
