@@ -16,7 +16,7 @@ public static class MatchMediator
 	static LevelData _data;
 
 	static LevelData Data {
-		get { return _data ?? (_data = JsonConvert.DeserializeObject<LevelData> (System.Text.Encoding.UTF8.GetString (Resources.Load<TextAsset> ("Levels").bytes))); }
+		get { return _data ?? (_data = JsonConvert.DeserializeObject<LevelData> (Resources.Load<TextAsset> ("Levels").text)); }
 	}
 
 	public static GameObject CurrentPayload { get; private set; }

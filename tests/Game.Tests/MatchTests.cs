@@ -62,6 +62,8 @@ public class MatchTests : TestWorld
         Assert.Equal(1, MatchMediator.DroppablesRemaining());
         SessionAssistant.main.dropped = 6;
         Assert.Equal(0, MatchMediator.DroppablesRemaining());
+        StateMachine.LoadNewState(new TitleState());
+        Assert.False(MatchRunner.IsSpawned());
     }
 
     [Fact]
@@ -179,6 +181,10 @@ public class MatchTests : TestWorld
         Assert.Equal(new[] { "50", "70" }, live.Select(b => b.text.text));
         Assert.Equal(MatchResources.Chips.GetScoreColor(4), live[0].text.color);
         Assert.NotEqual(MatchResources.Chips.GetScoreColor(1), live[0].text.color);
+        Engine.Run(1.2f);
+        Assert.DoesNotContain(live, b => b.gameObject.activeSelf);
+        ScoreBubble.Bubbling(80, new Vector3(0.3f, 0, 0), 2);
+        Assert.Contains(live, b => b.gameObject.activeSelf && b.text.text == "80");
 
         IPool[] pools = { Object.FindObjectOfType<FinalTextPool>(), Object.FindObjectOfType<TextMeshGamePool>() };
         foreach (var pool in pools)
