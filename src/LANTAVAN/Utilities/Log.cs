@@ -1,25 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Utilities
 {
+    /// <summary>
+    /// Decides which log lines are written: a line is written when its verbosity is at least the
+    /// level set for its type.
+    /// </summary>
     public static class Log
     {
-        public static bool Validate(Type type, Verbosity verbosity) { throw new global::System.NotImplementedException(); }
         public enum Type
         {
             Server,
         }
+
         public enum Verbosity
         {
             Entry,
             Info,
             Warning,
             Error,
+        }
+
+#if DEBUG
+        public static Verbosity ServerLevel = Verbosity.Entry;
+#else
+        public static Verbosity ServerLevel = Verbosity.Warning;
+#endif
+
+        public static bool Validate(Type type, Verbosity verbosity)
+        {
+            return verbosity >= ServerLevel;
         }
     }
 }

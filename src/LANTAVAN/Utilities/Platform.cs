@@ -1,14 +1,28 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace LANTAVAN.Utilities
 {
     public static class Platform
     {
-        public static string GetCurrentPlatform(bool isDebug) { throw new global::System.NotImplementedException(); }
+        /// <summary>
+        /// The platform's name as the asset server and AssetExclude know it. The editor counts as
+        /// "Standalone" in debug builds only; otherwise it has no platform (null).
+        /// </summary>
+        public static string GetCurrentPlatform(bool isDebug)
+        {
+            switch (Application.platform)
+            {
+                case RuntimePlatform.IPhonePlayer: return "IOS";
+                case RuntimePlatform.Android: return "Android";
+                case RuntimePlatform.WSAPlayerX86:
+                case RuntimePlatform.WSAPlayerX64:
+                case RuntimePlatform.WSAPlayerARM: return "WP8";
+                case RuntimePlatform.WebGLPlayer: return "Web";
+                case RuntimePlatform.OSXEditor:
+                case RuntimePlatform.WindowsEditor:
+                case RuntimePlatform.LinuxEditor: return isDebug ? "Standalone" : null;
+                default: return "Standalone";
+            }
+        }
     }
 }

@@ -1,14 +1,27 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
+using LANTAVAN.Server;
 
 namespace LANTAVAN.Utilities
 {
     public static class Reachability
     {
-        public static bool IsReachable(bool showWarning = true) { throw new global::System.NotImplementedException(); }
+        static float? _lastWarningTime;
+
+        /// <summary>
+        /// True when the device has a network. Otherwise false, with a warning (at most once per
+        /// the config's reachabilityDisplayInterval seconds) unless asked not to.
+        /// </summary>
+        public static bool IsReachable(bool showWarning = true)
+        {
+            bool reachable = Application.internetReachability != NetworkReachability.NotReachable;
+
+            if (!reachable && showWarning && (!_lastWarningTime.HasValue || Time.time - _lastWarningTime.Value >= ConfigAssistant.ReachabilityDisplayInterval))
+            {
+                _lastWarningTime = Time.time;
+                Debug.LogWarning("Reachability - No internet connection.");
+            }
+
+            return reachable;
+        }
     }
 }
