@@ -14,6 +14,8 @@ public class MatchTests : TestWorld
     {
         new GameObject("Start").AddComponent<GameStart>();
         Engine.Step();
+        Engine.Tap("Popups/TipPopup(Clone)/Close");
+        Engine.Step();
         PopupMachine.Spawn(new StartLevelPopup(level));
         Engine.Step();
         Assert.True(Engine.Tap("Popups/StartLevelPopup(Clone)/Play"));
@@ -35,7 +37,7 @@ public class MatchTests : TestWorld
         return Engine.LogLines.Count(l => l.Contains("play " + clip + " "));
     }
 
-    [Fact(Skip = "waits on assets")]
+    [Fact(Skip = "waits on map")]
     public void PlayButtonSpawnsTheLevelWithItsState()
     {
         Play(1);
@@ -112,7 +114,7 @@ public class MatchTests : TestWorld
         Assert.False(warn.GetBool("On"));
     }
 
-    [Fact(Skip = "waits on assets")]
+    [Fact]
     public void JellyAndPlateCountsTickAtZeroAndMasksFollowTheLevel()
     {
         Play(1);
@@ -140,7 +142,7 @@ public class MatchTests : TestWorld
         Assert.False(Shown("Limit/Moves"));
     }
 
-    [Fact(Skip = "waits on assets")]
+    [Fact(Skip = "waits on server")]
     public void ColourGoalsAndBombGoalsShowForTheirTargetOnly()
     {
         Play(2);
