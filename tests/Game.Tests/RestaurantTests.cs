@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using LANTAVAN.Server;
+using Mediators.Tutorial;
 using Purchasing;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,10 +11,12 @@ using Xunit;
 
 public class RestaurantTests : TestWorld
 {
-    const string Ui = "Ui_Restaurant(Clone)";
+    const string Ui = "Ui_Restaurant";
 
+    /// <summary>A player past the tutorials: the start and the title screen.</summary>
     static void Start()
     {
+        TutorialMediator.CheckPointsCleared.AddRange(TutorialData.LinearSets.Concat(TutorialData.NonLinearSets).Select(s => s.Name));
         new GameObject("Start").AddComponent<GameStart>();
         Engine.Run(1f);
     }
@@ -57,7 +60,10 @@ public class RestaurantTests : TestWorld
     public void DefaultRestaurantBuildsFromTheMapButton()
     {
         Start();
-        Assert.True(Engine.Tap(MapTests.RestaurantButton));
+        Assert.True(Engine.Tap("Ui_Title/Play"));
+        Engine.Step(2);
+        PopupMachine.CloseAll();
+        Assert.True(Engine.Tap("Ui_Landing/Navbar/Restaurant"));
         Engine.Step(2);
         Assert.IsType<RestaurantState>(StateMachine.State);
 
