@@ -23,11 +23,6 @@ public class RestaurantEditor : MonoBehaviour
     private RestaurantProduct _product;
     private RestaurantBuilding.RestaurantData _preview;
 
-    public RestaurantProduct Editing
-    {
-        get { return panel.activeSelf ? _product : null; }
-    }
-
     public void InitialiseEditor(RestaurantBuilder builder)
     {
         _builder = builder;

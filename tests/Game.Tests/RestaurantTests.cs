@@ -151,7 +151,7 @@ public class RestaurantTests : TestWorld
         Engine.Step();
         Assert.True(Engine.Tap(Ui + "/Items/hb.r.tbl.fr.t1"));
         Assert.True(Engine.Find(Ui + "/Loading") != null);
-        Assert.Equal("hb.r.tbl.fr.t1", RestaurantBuilder.Instance.editor.Editing.Id);
+        Assert.Equal("French Tables", Engine.Find(Ui + "/Editor/Panel/Name").GetComponent<Text>().text);
         Assert.Equal("hb.r.tbl.fr.t1", Held(Chunks[1].middleFloorObject));
         Engine.Step(2);
         Assert.True(Engine.Find(Ui + "/Loading") == null);
@@ -160,7 +160,7 @@ public class RestaurantTests : TestWorld
         Assert.True(Engine.Tap(Ui + "/Editor/Panel/Place"));
         Engine.Step();
         Assert.Equal("hb.r.tbl.t0", Held(Chunks[1].middleFloorObject));
-        Assert.Null(RestaurantBuilder.Instance.editor.Editing);
+        Assert.True(Engine.Find(Ui + "/Editor/Panel") == null);
 
         Bank.CreditCurrency(Currency.Standard, 120);
         RestaurantBuilder.Instance.editor.EditItem(ProductList.GetProduct<RestaurantProduct>("hb.r.tbl.fr.t1"), null);
@@ -181,7 +181,7 @@ public class RestaurantTests : TestWorld
         Engine.Step();
         Assert.Equal("Tables", RestaurantCategoryButton.GetCurrentlySelected().name);
         Engine.Tap(Ui + "/Items/hb.r.tbl.fr.t1");
-        Assert.Null(RestaurantBuilder.Instance.editor.Editing);
+        Assert.True(Engine.Find(Ui + "/Editor/Panel") == null);
     }
 
     [Fact]
