@@ -79,21 +79,18 @@ public class LandingPlane : MonoBehaviour
 
         for (int i = 0; i < lengths.Length; i++)
         {
-            Vector3 point = GetOffsetPos(i / (float) lengths.Length, radius);
+            Vector3 point = GetOffsetPos(i / (float) (lengths.Length - 1), radius);
             float length = Vector3.Distance(lastPoint, point);
             totalLength += length;
             lengths[i] = totalLength;
             lastPoint = point;
         }
-        // The first sample measures from point 0 to itself and is 0; copying sample 1 avoids a
-        // zero-length first key.
-        lengths[0] = lengths[1];
 
         Vector2[] points = new Vector2[lengths.Length];
 
         for (int i = 0; i < points.Length; i++)
         {
-            points[i] = new Vector2(i / (float) points.Length, lengths[i] / totalLength);
+            points[i] = new Vector2(i / (float) (points.Length - 1), lengths[i] / totalLength);
         }
 
         Keyframe[] keyframes = new Keyframe[points.Length];

@@ -1,11 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
 public static class SpriteTools
 {
-    public static Sprite SpriteFromTexture(Texture2D texture) { throw new global::System.NotImplementedException(); }
+    /// <summary>A sprite over the whole texture, pivoted at its centre.</summary>
+    public static Sprite SpriteFromTexture(Texture2D texture)
+    {
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+    }
 }

@@ -1,11 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// Keeps this object on the position of another every frame, e.g. a tap hand that sits outside a
+/// layout group but follows a button inside it.
+/// </summary>
 public class TrackPosition : MonoBehaviour
 {
     public Transform tracking;
+
+    private void LateUpdate()
+    {
+        if (tracking == null) { return; }
+
+        transform.position = tracking.position;
+    }
 }

@@ -1,12 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Mediators
 {
+    /// <summary>A friend: who they are and how far they have played.</summary>
     public class SocialPlayer
     {
         public SocialUser User;

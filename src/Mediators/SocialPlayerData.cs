@@ -1,14 +1,10 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace Mediators
 {
     public class SocialPlayerData
     {
+        /// <summary>One score per level played, in level order.</summary>
         public List<int> Scores;
     }
 }

@@ -1,13 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace Mediators
 {
+    /// <summary>A player on the social network: their id there and their name.</summary>
     public class SocialUser
     {
+        public string Id;
+        public string Name;
     }
 }

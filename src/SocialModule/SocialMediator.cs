@@ -1,14 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
+using Facebook;
 
 namespace SocialModule
 {
     public static class SocialMediator
     {
-        public static bool LoggedInToFb() { throw new global::System.NotImplementedException(); }
+        public static bool LoggedInToFb()
+        {
+            return FB.IsLoggedIn;
+        }
     }
 }

@@ -1,15 +1,62 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
 
 namespace LANTAVAN.Server
 {
+    using Core.LocalData;
+    using Utilities;
+
+    /// <summary>
+    /// The player's local game state (stars and score per completed level, booster counts), kept on
+    /// disk through FileIO.
+    /// </summary>
     public static class GameStateAssistant
     {
-        public static List<int> Stars { get; set; }
-        public static void UpdateVirtualGoods(BoosterType booster, int amount) { throw new global::System.NotImplementedException(); }
+        private const string FileName = "GameState";
+
+        private static GameState _state;
+
+        public static GameState State
+        {
+            get
+            {
+                if (_state == null)
+                {
+                    _state = FileIO.FileExists(FileName) ? FileIO.ReadFromDisk<GameState>(FileName) : new GameState();
+                }
+                return _state;
+            }
+        }
+
+        public static List<int> Stars
+        {
+            get { return State.Stars; }
+        }
+
+        public static List<int> Scores
+        {
+            get { return State.Scores; }
+        }
+
+        public static int GetVirtualGoods(BoosterType booster)
+        {
+            return (int) booster < State.Boosters.Count ? State.Boosters[(int) booster] : 0;
+        }
+
+        /// <summary>Adds amount (negative to spend) to the booster's count and saves.</summary>
+        public static void UpdateVirtualGoods(BoosterType booster, int amount)
+        {
+            while (State.Boosters.Count <= (int) booster)
+            {
+                State.Boosters.Add(0);
+            }
+
+            State.Boosters[(int) booster] += amount;
+            Save();
+        }
+
+        public static void Save()
+        {
+            FileIO.WriteToDisk(State, FileName);
+        }
     }
 }
