@@ -17,7 +17,7 @@ public static class AchievementTriggers
     {
         get
         {
-            return _unlocked ?? (_unlocked = FileIO.FileExists(FileName) ? FileIO.ReadFromDisk<List<string>>(FileName) : new List<string>());
+            return _unlocked ?? (_unlocked = FileIO.RetrieveFile(FileName, new List<string>()));
         }
     }
 

@@ -19,11 +19,7 @@ namespace LANTAVAN.Server
         {
             get
             {
-                if (_state == null)
-                {
-                    _state = FileIO.FileExists(FileName) ? FileIO.ReadFromDisk<GameState>(FileName) : new GameState();
-                }
-                return _state;
+                return _state ?? (_state = FileIO.RetrieveFile(FileName, new GameState()));
             }
         }
 
