@@ -53,6 +53,7 @@ public class MapTests : TestWorld
         List<Transform> panels = Children(Content);
         Assert.Equal(2, panels.Count);
         Assert.Equal("Chapter 2", panels[1].Find("Chapter").GetComponent<Text>().text);
+        Assert.NotNull(panels[1].Find("Postcard").GetComponent<Image>().sprite);
         var hard = new Color(0.9f, 0.2f, 0.2f, 1);
         var quest = new Color(0.2f, 0.5f, 1, 1);
         for (int p = 0; p < 2; p++)
