@@ -1,5 +1,4 @@
 using LANTAVAN.Localization;
-using UnityEngine.UI;
 using UserInterface.System;
 
 namespace UserInterface
@@ -40,13 +39,14 @@ namespace UserInterface
         protected override void OnShow()
         {
             if (_lockOnEntry.HasValue) ControlAssistant.LockGameControl = _lockOnEntry.Value;
-            View.transform.Find("Text").GetComponent<Text>().text = LocalizationMediator.Localize("tip" + _index);
-            // The whole screen closes a NextTap tip; a HandleSelf tip has its own button.
-            WireButton("Tap", CloseTrigger.NextTap);
-            WireButton("Close", CloseTrigger.HandleSelf);
+            SetText("Text", LocalizationMediator.Localize("tip" + _index));
+            // The whole screen closes a NextTap tip; a HandleSelf tip has its own close button.
+            Part("Tap").gameObject.SetActive(_trigger == CloseTrigger.NextTap);
+            Part("Close").gameObject.SetActive(_trigger == CloseTrigger.HandleSelf);
+            OnTap("Tap", Close);
             if (_trigger == CloseTrigger.NextMatch) _matchMade += Close;
             if (_trigger == CloseTrigger.StateChange) StateMachine.OnStateEnding += OnStateEnding;
-            if (_trigger == CloseTrigger.ShortDelay) Coroutiner.WaitTimeThenAction(() => { if (View != null) Close(); }, 3f);
+            if (_trigger == CloseTrigger.ShortDelay) Coroutiner.WaitTimeThenAction(Close, 3f);
         }
 
         protected override void OnClose()
@@ -55,13 +55,6 @@ namespace UserInterface
             StateMachine.OnStateEnding -= OnStateEnding;
             if (_lockOnExit.HasValue) ControlAssistant.LockGameControl = _lockOnExit.Value;
             if (_onRemove != null) _onRemove();
-        }
-
-        private void WireButton(string name, CloseTrigger trigger)
-        {
-            Button button = View.transform.Find(name).GetComponent<Button>();
-            button.gameObject.SetActive(_trigger == trigger);
-            button.onClick.AddListener(Close);
         }
 
         private void OnStateEnding(IState state)
