@@ -1,5 +1,5 @@
-// Stand-in only, not part of Unity: the host's handle on the stand-in engine's player loop, and the loop
-// itself (messages, coroutines, Instantiate, Destroy, scenes); also Debug, Time, Input.
+// Stand-in only, not part of Unity: the host's handle on the stand-in engine and its player loop (messages,
+// coroutines, Instantiate, Destroy, scenes); also Debug, Time, Input, GUILayout.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,7 +29,6 @@ public static class Engine
     internal static HashSet<KeyCode> Keys = new(), KeysDown = new();
     internal static long Frame;
     internal static double Now;
-    internal static string SceneName = "";
     static List<KeyValuePair<Object, double>> _doomed = new();
 
     /// <summary>A new empty scene, time 0, an empty log, PlayerPrefs and persistentDataPath
@@ -42,19 +41,8 @@ public static class Engine
                 t._go._destroyed = true;
                 t._go._comps.ForEach(c => c._destroyed = true);
             }
-        Objects = new();
-        Cos = new();
-        Loaded = new();
-        _doomed = new();
-        LogLines = new();
-        Gui = new();
-        LastGui = new();
-        GuiTaps.Clear();
-        Keys.Clear();
-        KeysDown.Clear();
-        Frame = 0;
-        Now = 0;
-        SceneName = "";
+        (Objects, Cos, Loaded, _doomed, LogLines, Gui, LastGui, GuiTaps, Keys) = (new(), new(), new(), new(), new(), new(), new(), new(), new());
+        (Frame, Now) = (0, 0);
         PlayerPrefs.Reset();
         Application.Reset();
         Screen.SetResolution(1080, 1920, true);
@@ -347,9 +335,8 @@ public static class Engine
         else o._destroyed = true;
     }
 
-    internal static void LoadScene(string name)
+    internal static void LoadScene()
     {
-        SceneName = name;
         foreach (GameObject g in Objects.ToArray())
             if (g.transform._parent == null && !g._kept) Kill(g);
     }
