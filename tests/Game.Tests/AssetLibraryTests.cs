@@ -12,7 +12,6 @@ using Xunit;
 public class AssetLibraryTests : TestWorld
 {
     readonly Dictionary<string, object> _meta = new Dictionary<string, object>();
-    bool _done;
 
     string Streaming { get { return Path.Combine(Dir, "streaming"); } }
     string Files { get { return Path.Combine(Dir, "files"); } }
@@ -40,15 +39,11 @@ public class AssetLibraryTests : TestWorld
         File.WriteAllText(Path.Combine(parse, "config.json"), JsonConvert.SerializeObject(new { fileServerPrefix = new Uri(Files).AbsoluteUri }));
         Application.streamingAssetsPath = Streaming;
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-        var go = new GameObject("AssetLibrary");
-        go.AddComponent<AssetLoader>();
-        go.AddComponent<AssetCache>();
-        go.AddComponent<AssetDownloader>();
         ConfigAssistant.RetrieveConfig();
         Engine.Run(0.5f);
-        AssetLibraryAssistant.Initialize(() => _done = true);
+        new GameObject("Start").AddComponent<GameStart>();
         Engine.Run(2);
-        Assert.True(_done);
+        Assert.Contains(Engine.LogLines, l => l.Contains("asset library ready"));
     }
 
     bool Downloaded(string bundle)
