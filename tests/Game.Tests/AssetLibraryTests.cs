@@ -54,16 +54,19 @@ public class AssetLibraryTests : TestWorld
     [Fact(Skip = "waits on server")]
     public void Initialize_CachesLocalBundlesAndDownloadsTheServersNewBundlesForThisPlatform()
     {
-        Bundle(Streaming, "Local", "crate", "postcard");
+        Bundle(Streaming, "Local", "crate", "postcard", "secret");
         Serve("shared", dependencies: new[] { "hb.r.thm.t3" });
         Serve("hb.r.thm.t3");
         Serve("hb.r.thm.t1");
         Serve("phoneart", "IOS");
+        AssetExclude.ExcludeList["Standalone"] = new[] { "secret" };
 
-        Start();
+        try { Start(); }
+        finally { AssetExclude.ExcludeList["Standalone"] = new string[0]; }
 
         Assert.Equal("local", AssetLibraryAssistant.GetBundleName("crate"));
         Assert.True(AssetLibraryAssistant.AssetExists("postcard") && FileIO.FileExists("local.unity3d"));
+        Assert.False(AssetLibraryAssistant.AssetExists("secret"));
         Assert.True(Downloaded("shared"));
         Assert.True(Downloaded("hb.r.thm.t3"));
         Assert.False(AssetLibraryAssistant.BundleExists("hb.r.thm.t1"));
