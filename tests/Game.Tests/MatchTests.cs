@@ -14,6 +14,8 @@ public class MatchTests : TestWorld
     {
         new GameObject("Start").AddComponent<GameStart>();
         Engine.Step();
+        Engine.Tap("Popups/TipPopup(Clone)/Close");
+        Engine.Step();
         PopupMachine.Spawn(new StartLevelPopup(level));
         Engine.Step();
         Assert.True(Engine.Tap("Popups/StartLevelPopup(Clone)/Play"));
@@ -35,7 +37,7 @@ public class MatchTests : TestWorld
         return Engine.LogLines.Count(l => l.Contains("play " + clip + " "));
     }
 
-    [Fact(Skip = "waits on assets")]
+    [Fact(Skip = "waits on map")]
     public void PlayButtonSpawnsTheLevelWithItsState()
     {
         Play(1);
@@ -62,6 +64,8 @@ public class MatchTests : TestWorld
         Assert.Equal(1, MatchMediator.DroppablesRemaining());
         SessionAssistant.main.dropped = 6;
         Assert.Equal(0, MatchMediator.DroppablesRemaining());
+        StateMachine.LoadNewState(new TitleState());
+        Assert.False(MatchRunner.IsSpawned());
     }
 
     [Fact]
@@ -110,7 +114,7 @@ public class MatchTests : TestWorld
         Assert.False(warn.GetBool("On"));
     }
 
-    [Fact(Skip = "waits on assets")]
+    [Fact]
     public void JellyAndPlateCountsTickAtZeroAndMasksFollowTheLevel()
     {
         Play(1);
@@ -138,7 +142,7 @@ public class MatchTests : TestWorld
         Assert.False(Shown("Limit/Moves"));
     }
 
-    [Fact(Skip = "waits on assets")]
+    [Fact(Skip = "waits on server")]
     public void ColourGoalsAndBombGoalsShowForTheirTargetOnly()
     {
         Play(2);
@@ -179,6 +183,10 @@ public class MatchTests : TestWorld
         Assert.Equal(new[] { "50", "70" }, live.Select(b => b.text.text));
         Assert.Equal(MatchResources.Chips.GetScoreColor(4), live[0].text.color);
         Assert.NotEqual(MatchResources.Chips.GetScoreColor(1), live[0].text.color);
+        Engine.Run(1.2f);
+        Assert.DoesNotContain(live, b => b.gameObject.activeSelf);
+        ScoreBubble.Bubbling(80, new Vector3(0.3f, 0, 0), 2);
+        Assert.Contains(live, b => b.gameObject.activeSelf && b.text.text == "80");
 
         IPool[] pools = { Object.FindObjectOfType<FinalTextPool>(), Object.FindObjectOfType<TextMeshGamePool>() };
         foreach (var pool in pools)
