@@ -101,7 +101,7 @@ public static class Engine
         return true;
     }
 
-    /// <summary>The active object at a hierarchy path, or null.</summary>
+    /// <summary>The active object at a hierarchy path ("(Clone)" may be left out; none that Destroy awaits), or null.</summary>
     public static GameObject Find(string path)
     {
         string[] parts = path.Trim('/').Split('/');
@@ -111,7 +111,7 @@ public static class Engine
     static GameObject Down(Transform t, string[] p, int i)
     {
         GameObject g = t._go;
-        if (g._destroyed || !g.activeInHierarchy || (g.name != p[i] && g.name != p[i] + "(Clone)")) return null;
+        if (g._destroyed || !g.activeInHierarchy || (g.name != p[i] && g.name != p[i] + "(Clone)") || _doomed.Exists(d => d.Key == g)) return null;
         if (i == p.Length - 1) return g;
         foreach (Transform c in t._children.ToArray())
             if ((g = Down(c, p, i + 1)) != null) return g;
