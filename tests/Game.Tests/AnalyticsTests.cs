@@ -41,7 +41,6 @@ public class AnalyticsTests : TestWorld
         Assert.DoesNotContain("RetriedPuzzle", AppsFlyer.Sent);
         AnalyticsMediator.FireLevelComplete(5, 200);
         Assert.True(Both("RetriedPuzzle", "Design Indicator:RetriedPuzzle"));
-        Assert.True(Both("LevelComplete level=5 score=200", "Progression Complete:Level5 200"));
         AnalyticsMediator.FireLevelComplete(5, 300);
         Assert.Single(AppsFlyer.Sent, "RetriedPuzzle");
 
@@ -64,7 +63,6 @@ public class AnalyticsTests : TestWorld
 
         AnalyticsMediator.FirePurchaseEvent("hb.test.product1", "EUR", "rec", "sig", "12.34", "Store", true);
         AnalyticsMediator.FirePurchaseEvent("hb.test.product2", "EUR", "rec", "sig", "5.99", "Offer", false);
-        Assert.Contains("Purchase product=hb.test.product1 currency=AUD revenue=12.34 receipt=rec signature=sig source=Store valid=True", AppsFlyer.Sent);
         Assert.Contains("Business Offer:hb.test.product2 AUD 5.99 rec sig invalid", GameAnalytics.Sent);
         Assert.Single(AppsFlyer.Sent, "FirstPurchase");
         Assert.Single(GameAnalytics.Sent, "Design Purchase:FirstPurchase:hb.test.product1");

@@ -15,7 +15,7 @@ namespace UserInterface.States
         public static void ShowBoosterTutTip(string localizationKey)
         {
             GameControl control = FindObjectOfType<GameControl>();
-            control.boosterTip.GetComponentInChildren<Text>().text = LocalizationMediator.Localize(localizationKey);
+            control.boosterTip.GetComponentInChildren<Text>(true).text = LocalizationMediator.Localize(localizationKey);
             control.boosterTip.SetActive(true);
         }
     }
