@@ -1,14 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN
 {
+    using Newtonsoft.Json;
+    using UnityEngine;
+    using Utilities.BuildVersion;
+
+    /// <summary>The build's version and time, from the text asset Resources/BuildVersion.</summary>
     public static class BuildVersion
     {
-        public static LANTAVAN.Utilities.BuildVersion.BuildVersionInfo Version { get; set; }
+        private static BuildVersionInfo _version;
+
+        public static BuildVersionInfo Version
+        {
+            get { return _version ?? (_version = JsonConvert.DeserializeObject<BuildVersionInfo>(Resources.Load<TextAsset>("BuildVersion").text)); }
+        }
     }
 }

@@ -1,12 +1,12 @@
+// Stand-in for the Parse SDK: the attribute that names the server class of a ParseObject subclass.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Parse
 {
+    [AttributeUsage(AttributeTargets.Class)]
     public sealed class ParseClassNameAttribute : Attribute
     {
-        public ParseClassNameAttribute(string className) { throw new global::System.NotImplementedException(); }
+        public ParseClassNameAttribute(string className) { ClassName = className; }
+        public string ClassName { get; }
     }
 }

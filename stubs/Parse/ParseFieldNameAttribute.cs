@@ -1,12 +1,12 @@
+// Stand-in for the Parse SDK: the attribute that names the server field behind a ParseObject property.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Parse
 {
+    [AttributeUsage(AttributeTargets.Property)]
     public sealed class ParseFieldNameAttribute : Attribute
     {
-        public ParseFieldNameAttribute(string fieldName) { throw new global::System.NotImplementedException(); }
+        public ParseFieldNameAttribute(string fieldName) { FieldName = fieldName; }
+        public string FieldName { get; }
     }
 }

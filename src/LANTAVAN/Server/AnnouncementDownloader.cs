@@ -52,7 +52,7 @@ namespace LANTAVAN.Server
         {
             if (Log.Validate(Log.Type.Server, Log.Verbosity.Entry)) Debug.Log("AnnouncementDownloader() : Assemble Announcement.");
 
-            Core.LocalData.Announcement localAnnouncement = null;
+            Core.LocalData.Announcement localAnnouncement = new Core.LocalData.Announcement();
             try
             {
                 // Populate local announcement

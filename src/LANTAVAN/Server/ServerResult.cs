@@ -1,12 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server
 {
+    /// <summary>What a server call reports: success, status code and error.</summary>
     public class ServerResult
     {
         public bool isSuccessful;

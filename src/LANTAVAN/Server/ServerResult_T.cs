@@ -1,15 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server
 {
+    /// <summary>A server call's report with what it answered.</summary>
     public class ServerResult<T> : ServerResult
     {
-        public ServerResult(ServerResult source) { throw new global::System.NotImplementedException(); }
         public T payload;
+
+        public ServerResult() { }
+
+        public ServerResult(ServerResult source)
+        {
+            isSuccessful = source.isSuccessful;
+            statusCode = source.statusCode;
+            error = source.error;
+        }
     }
 }

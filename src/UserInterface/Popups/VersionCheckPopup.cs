@@ -1,14 +1,42 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
+using LANTAVAN.Localization;
+using LANTAVAN.Server;
 using UnityEngine;
 using UnityEngine.UI;
+using UserInterface.System;
 
 namespace UserInterface.Popups
 {
-    public static class VersionCheckPopup
+    /// <summary>Offers the binary's update, or requires it, as the remote config's versions say.</summary>
+    public class VersionCheckPopup : Popup
     {
-        public static bool VersionCheck() { throw new global::System.NotImplementedException(); }
+        private readonly bool _required;
+
+        private VersionCheckPopup(bool required)
+        {
+            _required = required;
+        }
+
+        /// <summary>Shows the popup when an update is available (1) or required (2); true in both cases.</summary>
+        public static bool VersionCheck()
+        {
+            int check = ConfigAssistant.VersionUpdateCheck();
+            if (check > 0) PopupMachine.Spawn(new VersionCheckPopup(check == 2));
+            return check > 0;
+        }
+
+        protected override void OnShow()
+        {
+            View.transform.Find("Message").GetComponent<Text>().text = LocalizationMediator.Localize(_required ? "versionRequired" : "versionAvailable");
+            View.transform.Find("Update").GetComponent<Button>().onClick.AddListener(OpenStore);
+            Transform later = View.transform.Find("Later");
+            later.gameObject.SetActive(!_required);
+            later.GetComponent<Button>().onClick.AddListener(Close);
+        }
+
+        private void OpenStore()
+        {
+            Application.OpenURL(ConfigAssistant.StoreUrl);
+            if (!_required) Close();
+        }
     }
 }

@@ -1,16 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core
 {
+    using System;
+
+    /// <summary>The remote config: values of the last retrieved config.</summary>
     public class Config
     {
-        public Config() { throw new global::System.NotImplementedException(); }
-        public bool TryGetValue<T>(string key, out T result) { throw new global::System.NotImplementedException(); }
-        public void Retrieve(Action<ServerResult> callback) { throw new global::System.NotImplementedException(); }
+        public bool TryGetValue<T>(string key, out T result)
+        {
+            return ApiAssistant.FetchConfig().TryGetValue(key, out result);
+        }
+
+        public void Retrieve(Action<ServerResult> callback)
+        {
+            ApiAssistant.RetrieveConfig(callback);
+        }
     }
 }

@@ -1,12 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core
 {
+    using System;
+
     public interface IObject
     {
         string ObjectId { get; set; }

@@ -1,14 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-using LANTAVAN.Server.Core.ServerData;
-using Parse;
-
 namespace LANTAVAN.Server.Core
 {
+    using System;
+    using System.Collections.Generic;
+    using Parse;
+    using ServerData;
+
+    /// <summary>The game's server: objects, users, config and cloud functions; each call answers its callback.</summary>
     public interface IServer
     {
         void FetchServerObject<T>(string className, string key, string value, Action<ServerResult<T>> callback, string customInput) where T : ServerObject;

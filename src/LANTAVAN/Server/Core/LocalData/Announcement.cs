@@ -1,16 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.LocalData
 {
+    using UnityEngine;
+
+    /// <summary>An announcement on this device, with its downloaded images.</summary>
     public class Announcement
     {
-        public void Populate(ServerData.Announcement serverAnnouncement) { throw new global::System.NotImplementedException(); }
-        public UnityEngine.Texture2D FullScreen;
-        public UnityEngine.Texture2D PopImage;
+        public string ObjectId;
+        public Texture2D FullScreen;
+        public Texture2D PopImage;
+
+        public void Populate(ServerData.Announcement serverAnnouncement)
+        {
+            ObjectId = serverAnnouncement.ObjectId;
+        }
     }
 }

@@ -1,13 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.LocalData
 {
+    using System.Collections.Generic;
+
+    /// <summary>The player's messages, unread and read.</summary>
     public class Messages
     {
+        public List<string> Unread = new List<string>();
+        public List<string> Read = new List<string>();
     }
 }

@@ -1,15 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.LocalData
 {
+    using System.Collections.Generic;
+
     public class Support
     {
         public string Version;
-        public List<string> Devices;
+        public List<string> Devices = new List<string>();
     }
 }

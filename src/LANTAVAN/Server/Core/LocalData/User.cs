@@ -1,21 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.LocalData
 {
+    using System;
+
+    /// <summary>The player's record on this device.</summary>
     public class User
     {
         public string Username;
         public string SocialNetworkId;
         public DateTime LastSession;
         public DateTime ModifiedAt;
-        public GameState GameState;
-        public Wallet Wallet;
-        public Support Support;
-        public Messages Messages;
+        public GameState GameState = new GameState();
+        public Wallet Wallet = new Wallet();
+        public Support Support = new Support();
+        public Messages Messages = new Messages();
     }
 }

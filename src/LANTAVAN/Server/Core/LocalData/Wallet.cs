@@ -1,18 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.LocalData
 {
+    using System.Collections.Generic;
+
+    /// <summary>The player's wallet on this device.</summary>
     public class Wallet
     {
         public int PremCurrency;
         public int StdCurrency;
-        public List<string> DurablePurchases;
-        public List<string> FiatReceipts;
-        public List<string> VirtualReceipts;
+        public List<string> DurablePurchases = new List<string>();
+        public List<string> FiatReceipts = new List<string>();
+        public List<string> VirtualReceipts = new List<string>();
     }
 }

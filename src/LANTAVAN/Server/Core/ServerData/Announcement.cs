@@ -1,15 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.ServerData
 {
+    using Parse;
+
+    [ParseClassName("Announcement")]
     public class Announcement : ServerObject
     {
-        public string FullScreenUrl { get; set; }
-        public string PopImageUrl { get; set; }
+        [ParseFieldName("fullScreenUrl")]
+        public string FullScreenUrl
+        {
+            get { return GetProperty<string>(); }
+            set { SetProperty(value); }
+        }
+
+        [ParseFieldName("popImageUrl")]
+        public string PopImageUrl
+        {
+            get { return GetProperty<string>(); }
+            set { SetProperty(value); }
+        }
     }
 }

@@ -1,14 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.ServerData
 {
+    using System.Collections.Generic;
+    using Parse;
+
+    [ParseClassName("Messages")]
     public class Messages : ServerObject
     {
-        public Messages(LocalData.Messages localMessages) { throw new global::System.NotImplementedException(); }
+        public Messages()
+        {
+        }
+
+        public Messages(LocalData.Messages localMessages)
+        {
+            Unread = new List<string>(localMessages.Unread);
+            Read = new List<string>(localMessages.Read);
+        }
+
+        [ParseFieldName("unread")]
+        public List<string> Unread
+        {
+            get { return GetProperty<List<string>>(); }
+            set { SetProperty(value); }
+        }
+
+        [ParseFieldName("read")]
+        public List<string> Read
+        {
+            get { return GetProperty<List<string>>(); }
+            set { SetProperty(value); }
+        }
     }
 }
