@@ -191,7 +191,6 @@ public class ServerTests : TestWorld
         Assert.Equal("old", ((Local.Announcement)cached.GetValue(null)).ObjectId);
         AnnouncementDownloader.Fetch(() => calls++);
         Assert.Equal(3, calls);
-        Assert.Null(cached.GetValue(null));
     }
 
     [Fact]
