@@ -7,7 +7,7 @@ using LANTAVAN.Server;
 /// </summary>
 public static class PatronQueue
 {
-	public const int WorthPerLevel = 100;
+	public const int WorthPerLevel = 500;
 
 	/// <summary>x: the patron level; y: how far (0..1) the restaurant is towards the next.</summary>
 	public static Vector2 LevelPair

@@ -15,6 +15,29 @@ public class UiTests : TestWorld
         Engine.Step(2);
     }
 
+    static void OpenMap()
+    {
+        StartGame();
+        Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));
+        Engine.Run(1f);
+        Assert.IsType<LandingState>(StateMachine.State);
+    }
+
+    static void SignUp(params string[] unread)
+    {
+        var local = new LANTAVAN.Server.Core.LocalData.User
+        {
+            Username = "player",
+            GameState = new LANTAVAN.Server.Core.LocalData.GameState(),
+            Wallet = new LANTAVAN.Server.Core.LocalData.Wallet(),
+            Support = new LANTAVAN.Server.Core.LocalData.Support(),
+            Messages = new LANTAVAN.Server.Core.LocalData.Messages { Unread = unread.ToList() }
+        };
+        var user = new LANTAVAN.Server.Core.ServerData.User(local) { Password = "pw" };
+        LANTAVAN.Server.ApiAssistant.SignUpUser(user, r => Assert.True(r.isSuccessful));
+        Engine.Step();
+    }
+
     static string TextAt(GameObject view, string path)
     {
         return view.transform.Find(path).GetComponent<Text>().text;
@@ -29,6 +52,92 @@ public class UiTests : TestWorld
         Assert.NotNull(Engine.Find("Ui_Title(Clone)/Play"));
         Assert.NotNull(Engine.Find("Services"));
         Assert.False(UserInterface.Overlays.CurrencyBar.Instance.IsShown());
+    }
+
+    [Fact(Skip = "waits on map")]
+    public void MapButtonsOpenOptionsTestAndDebugPopupsAndBackGoesToTitle()
+    {
+        OpenMap();
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Options"));
+        Assert.NotNull(Engine.Find("Popups/OptionsPopup(Clone)/Sound"));
+        Assert.True(Engine.Tap("Popups/OptionsPopup(Clone)/Close"));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Test"));
+        Assert.NotNull(Engine.Find("Popups/GenericPopup(Clone)/Buttons/Nooooo"));
+        Assert.True(Engine.Tap("Popups/GenericPopup(Clone)/Buttons/Yea Okay"));
+        Engine.Step();
+        Assert.Equal("Debug", TextAt(Engine.Find("Popups/GenericPopup(Clone)"), "Title"));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        Engine.Step();
+        Assert.IsType<TitleState>(StateMachine.State);
+        Assert.NotNull(Engine.Find("Ui_Title(Clone)"));
+        Assert.False(PopupMachine.IsPopupActive);
+    }
+
+    [Fact(Skip = "waits on map, restaurant")]
+    public void RestaurantButtonLoadsTheRestaurant()
+    {
+        OpenMap();
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Restaurant"));
+        Engine.Step();
+        Assert.IsType<RestaurantState>(StateMachine.State);
+    }
+
+    [Fact(Skip = "waits on map, server")]
+    public void MessageBadgeCountsUnreadAndOpeningMarksThemRead()
+    {
+        SignUp("Welcome!", "Your friend beat level 3");
+        MessageButton.UnseenEvents = true;
+        OpenMap();
+
+        GameObject counter = Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter");
+        Assert.Equal("2", TextAt(counter, "Text"));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Messages"));
+        Assert.Equal("Welcome!", TextAt(Engine.Find("Popups/MessagesPopup(Clone)"), "List/Message0/Text"));
+        Assert.False(MessageButton.UnseenEvents);
+        Assert.True(Engine.Tap("Popups/MessagesPopup(Clone)/Close"));
+        Assert.False(counter.activeSelf);
+        Assert.Equal(0, Mediators.MessageMediator.UnreadMessages);
+    }
+
+    [Fact(Skip = "waits on map, server")]
+    public void MessageBadgeShowsBangForUnseenEventsAndNothingWithout()
+    {
+        SignUp();
+        MessageButton.UnseenEvents = true;
+        OpenMap();
+        Assert.Equal("!", TextAt(Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter"), "Text"));
+
+        MessageButton.UnseenEvents = false;
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        OpenMap();
+        Assert.Null(Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter"));
+    }
+
+    [Fact(Skip = "waits on map, restaurant")]
+    public void PatronBarShowsLevelFillAndVisitingCelebrity()
+    {
+        OpenMap();
+        Assert.Equal("Level 1", TextAt(Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar"), "Amount"));
+        Assert.Null(Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar/Celeb"));
+
+        var restaurant = LANTAVAN.Server.RestaurantStateAssistant.Load();
+        restaurant.Theme = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.thm.t1");
+        restaurant.Floor = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.flr.t1");
+        restaurant.Lights = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.lgt.t1");
+        restaurant.Windows = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.wnd.t1");
+        LANTAVAN.Server.RestaurantStateAssistant.Save(restaurant); // worth 1500 + 300 + 250 + 200
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        OpenMap();
+
+        GameObject bar = Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar");
+        Assert.Equal("Level 5", TextAt(bar, "Amount"));
+        Assert.Equal(0.5f, ((RectTransform)bar.transform.Find("Fill")).anchorMax.x, 3);
+        Assert.Equal(0, Mediators.CelebrityHandler.VisitingCelebrity.chosenCelebrity.id);
+        Assert.NotNull(Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar/Celeb"));
     }
 
     [Fact]
