@@ -12,7 +12,6 @@ using Xunit;
 public class AssetLibraryTests : TestWorld
 {
     readonly Dictionary<string, object> _meta = new Dictionary<string, object>();
-    bool _done;
 
     string Streaming { get { return Path.Combine(Dir, "streaming"); } }
     string Files { get { return Path.Combine(Dir, "files"); } }
@@ -40,15 +39,11 @@ public class AssetLibraryTests : TestWorld
         File.WriteAllText(Path.Combine(parse, "config.json"), JsonConvert.SerializeObject(new { fileServerPrefix = new Uri(Files).AbsoluteUri }));
         Application.streamingAssetsPath = Streaming;
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-        var go = new GameObject("AssetLibrary");
-        go.AddComponent<AssetLoader>();
-        go.AddComponent<AssetCache>();
-        go.AddComponent<AssetDownloader>();
         ConfigAssistant.RetrieveConfig();
         Engine.Run(0.5f);
-        AssetLibraryAssistant.Initialize(() => _done = true);
+        new GameObject("Start").AddComponent<GameStart>();
         Engine.Run(2);
-        Assert.True(_done);
+        Assert.Contains(Engine.LogLines, l => l.Contains("asset library ready"));
     }
 
     bool Downloaded(string bundle)
@@ -59,16 +54,19 @@ public class AssetLibraryTests : TestWorld
     [Fact(Skip = "waits on server")]
     public void Initialize_CachesLocalBundlesAndDownloadsTheServersNewBundlesForThisPlatform()
     {
-        Bundle(Streaming, "Local", "crate", "postcard");
+        Bundle(Streaming, "Local", "crate", "postcard", "secret");
         Serve("shared", dependencies: new[] { "hb.r.thm.t3" });
         Serve("hb.r.thm.t3");
         Serve("hb.r.thm.t1");
         Serve("phoneart", "IOS");
+        AssetExclude.ExcludeList["Standalone"] = new[] { "secret" };
 
-        Start();
+        try { Start(); }
+        finally { AssetExclude.ExcludeList["Standalone"] = new string[0]; }
 
         Assert.Equal("local", AssetLibraryAssistant.GetBundleName("crate"));
         Assert.True(AssetLibraryAssistant.AssetExists("postcard") && FileIO.FileExists("local.unity3d"));
+        Assert.False(AssetLibraryAssistant.AssetExists("secret"));
         Assert.True(Downloaded("shared"));
         Assert.True(Downloaded("hb.r.thm.t3"));
         Assert.False(AssetLibraryAssistant.BundleExists("hb.r.thm.t1"));
