@@ -1,12 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
+// Stand-in for the base of Unity's UI components.
 
-namespace UnityEngine.EventSystems
-{
-    public abstract class UIBehaviour : UnityEngine.MonoBehaviour
-    {
-    }
-}
+namespace UnityEngine.EventSystems;
+
+[RequireComponent(typeof(RectTransform))]
+public abstract class UIBehaviour : MonoBehaviour { }
