@@ -11,8 +11,18 @@ public class UiTests : TestWorld
 {
     static void StartGame()
     {
+        Mediators.Tutorial.TutorialMediator.CheckPointsCleared.AddRange(Mediators.Tutorial.TutorialData.LinearSets.Select(set => set.Name));
         new GameObject("Host").AddComponent<GameStart>();
         Engine.Step(2);
+    }
+
+    static void OpenMap()
+    {
+        StartGame();
+        Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));
+        Engine.Run(1f);
+        Assert.IsType<LandingState>(StateMachine.State);
+        Engine.Tap("Popups/RewardPopup(Clone)/Collect");
     }
 
     static string TextAt(GameObject view, string path)
@@ -29,6 +39,60 @@ public class UiTests : TestWorld
         Assert.NotNull(Engine.Find("Ui_Title(Clone)/Play"));
         Assert.NotNull(Engine.Find("Services"));
         Assert.False(UserInterface.Overlays.CurrencyBar.Instance.IsShown());
+    }
+
+    [Fact(Skip = "waits on map")]
+    public void MapButtonsOpenOptionsTestAndDebugPopupsAndBackGoesToTitle()
+    {
+        OpenMap();
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Options"));
+        Assert.NotNull(Engine.Find("Popups/OptionsPopup(Clone)/Sound"));
+        Assert.True(Engine.Tap("Popups/OptionsPopup(Clone)/Close"));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Test"));
+        Assert.NotNull(Engine.Find("Popups/GenericPopup(Clone)/Buttons/Nooooo"));
+        Assert.True(Engine.Tap("Popups/GenericPopup(Clone)/Buttons/Yea Okay"));
+        Engine.Step();
+        Assert.Equal("Debug", TextAt(Engine.Find("Popups/GenericPopup(Clone)"), "Title"));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        Engine.Step();
+        Assert.IsType<TitleState>(StateMachine.State);
+        Assert.NotNull(Engine.Find("Ui_Title(Clone)"));
+        Assert.False(PopupMachine.IsPopupActive);
+    }
+
+    [Fact(Skip = "waits on map, restaurant")]
+    public void RestaurantButtonLoadsTheRestaurant()
+    {
+        OpenMap();
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Restaurant"));
+        Engine.Step();
+        Assert.IsType<RestaurantState>(StateMachine.State);
+    }
+
+    [Fact(Skip = "waits on map, restaurant")]
+    public void PatronBarShowsLevelFillAndVisitingCelebrity()
+    {
+        OpenMap();
+        Assert.Equal("Level 1", TextAt(Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar"), "Amount"));
+        Assert.Null(Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar/Celeb"));
+
+        var restaurant = LANTAVAN.Server.RestaurantStateAssistant.Load();
+        restaurant.Theme = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.thm.t1");
+        restaurant.Floor = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.flr.t1");
+        restaurant.Lights = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.lgt.t1");
+        restaurant.Windows = Purchasing.ProductList.GetProduct<RestaurantProduct>("hb.r.wnd.t1");
+        LANTAVAN.Server.RestaurantStateAssistant.Save(restaurant); // worth 1500 + 300 + 250 + 200
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        OpenMap();
+
+        GameObject bar = Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar");
+        Assert.Equal("Level 5", TextAt(bar, "Amount"));
+        Assert.Equal(0.5f, ((RectTransform)bar.transform.Find("Fill")).anchorMax.x, 3);
+        Assert.Equal(0, Mediators.CelebrityHandler.VisitingCelebrity.chosenCelebrity.id);
+        Assert.NotNull(Engine.Find("Ui_Landing(Clone)/Navbar/PatronBar/Celeb"));
     }
 
     [Fact]
@@ -79,18 +143,21 @@ public class UiTests : TestWorld
         Assert.False(PopupMachine.IsPopupActive);
     }
 
-    [Fact(Skip = "waits on restaurant")]
+    [Fact(Skip = "waits on map, restaurant")]
     public void DailyPopupOnceADayCreditsCoinsOnCollect()
     {
         StartGame();
         int coins = Purchasing.Bank.Amount(Purchasing.Currency.Standard);
-
-        Popup daily = DailyPopupVendor.GetDailyPopup();
-        Assert.Null(DailyPopupVendor.GetDailyPopup());
-        PopupMachine.Spawn(daily);
+        Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));
+        Engine.Step();
+        Assert.Equal("x" + DailyPopupVendor.DailyCoins, TextAt(Engine.Find("Popups/RewardPopup(Clone)"), "Amount"));
         Assert.True(Engine.Tap("Popups/RewardPopup(Clone)/Collect"));
-
         Assert.Equal(coins + DailyPopupVendor.DailyCoins, Purchasing.Bank.Amount(Purchasing.Currency.Standard));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));
+        Engine.Step();
+        Assert.False(PopupMachine.IsPopupActive);
     }
 
     [Fact]
