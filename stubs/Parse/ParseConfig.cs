@@ -4,30 +4,25 @@ using System;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 
-namespace Parse
+namespace Parse;
+
+public class ParseConfig
 {
-    public class ParseConfig
+    static ParseConfig _current;
+    readonly JObject _parameters;
+
+    ParseConfig(JObject parameters) { _parameters = parameters; }
+
+    public static ParseConfig CurrentConfig => _current ??= new ParseConfig(new JObject());
+
+    public static Task<ParseConfig> GetAsync() => ParseServer.Answer(() => _current = new ParseConfig(ParseServer.Config()));
+
+    /// <summary>The parameter as a T; false when it is missing or not a T.</summary>
+    public bool TryGetValue<T>(string key, out T result)
     {
-        private static ParseConfig _current;
-        private readonly JObject _parameters;
-
-        private ParseConfig(JObject parameters) { _parameters = parameters; }
-
-        public static ParseConfig CurrentConfig { get { return _current ?? (_current = new ParseConfig(new JObject())); } }
-
-        public static Task<ParseConfig> GetAsync()
-        {
-            return ParseServer.Answer(() => _current = new ParseConfig(ParseServer.Config()));
-        }
-
-        /// <summary>The parameter as a T; false when it is missing or not a T.</summary>
-        public bool TryGetValue<T>(string key, out T result)
-        {
-            JToken token;
-            result = default(T);
-            if (!_parameters.TryGetValue(key, out token)) return false;
-            try { result = token.ToObject<T>(); return true; }
-            catch (Exception) { return false; }
-        }
+        result = default;
+        if (!_parameters.TryGetValue(key, out JToken token)) return false;
+        try { result = token.ToObject<T>(); return true; }
+        catch (Exception) { return false; }
     }
 }

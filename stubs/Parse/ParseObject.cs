@@ -8,113 +8,106 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 
-namespace Parse
+namespace Parse;
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class ParseClassNameAttribute(string className) : Attribute
 {
-    public class ParseObject
+    public string ClassName => className;
+}
+
+[AttributeUsage(AttributeTargets.Property)]
+public sealed class ParseFieldNameAttribute(string fieldName) : Attribute
+{
+    public string FieldName => fieldName;
+}
+
+public class ParseObject
+{
+    readonly Dictionary<string, object> _fields = new Dictionary<string, object>();
+
+    protected ParseObject() { }
+
+    public string ObjectId { get; set; }
+    public DateTime? CreatedAt { get; internal set; }
+    public DateTime? UpdatedAt { get; internal set; }
+
+    internal string ClassName => GetType().GetCustomAttribute<ParseClassNameAttribute>()?.ClassName ?? GetType().Name;
+
+    protected T GetProperty<T>([CallerMemberName] string propertyName = null)
     {
-        private readonly Dictionary<string, object> _fields = new Dictionary<string, object>();
+        string key = FieldName(propertyName);
+        if (!_fields.TryGetValue(key, out object value) || value == null) return default;
+        if (value is T t) return t;
+        var token = (JToken)value;
+        if (typeof(ParseObject).IsAssignableFrom(typeof(T)))
+            value = token.Type == JTokenType.Object ? Fetch(typeof(T), (string)token["className"], (string)token["objectId"]) : null;
+        else
+            value = token.ToObject<T>();
+        _fields[key] = value;
+        return value == null ? default : (T)value;
+    }
 
-        protected ParseObject() { }
+    protected void SetProperty<T>(T value, [CallerMemberName] string propertyName = null) => _fields[FieldName(propertyName)] = value;
 
-        public string ObjectId { get; set; }
-        public DateTime? CreatedAt { get; internal set; }
-        public DateTime? UpdatedAt { get; internal set; }
+    public Task SaveAsync() => ParseServer.Answer(() => { Save(); return true; });
 
-        internal string ClassName
+    internal void Save()
+    {
+        var data = new JObject();
+        foreach (var pair in _fields) data[pair.Key] = Encode(pair.Value);
+        OnSave(data);
+        JObject table = ParseServer.Table(ClassName);
+        DateTime now = DateTime.UtcNow;
+        var row = ObjectId == null ? null : table[ObjectId] as JObject;
+        if (row == null)
         {
-            get
-            {
-                var attribute = GetType().GetCustomAttribute<ParseClassNameAttribute>();
-                return attribute != null ? attribute.ClassName : GetType().Name;
-            }
+            ObjectId ??= Guid.NewGuid().ToString("N").Substring(0, 10);
+            CreatedAt = now;
+            table[ObjectId] = row = new JObject { { "createdAt", now } };
         }
+        foreach (JProperty p in data.Properties()) row[p.Name] = p.Value;
+        row["updatedAt"] = now;
+        UpdatedAt = now;
+        ParseServer.Store(ClassName, table);
+    }
 
-        protected T GetProperty<T>([CallerMemberName] string propertyName = null)
+    internal virtual void OnSave(JObject data) { }
+
+    internal static object Create(Type type, JObject row)
+    {
+        var o = (ParseObject)Activator.CreateInstance(type, true);
+        foreach (JProperty p in row.Properties())
         {
-            string key = FieldName(propertyName);
-            object value;
-            if (!_fields.TryGetValue(key, out value) || value == null) return default(T);
-            if (value is T) return (T)value;
-            var token = (JToken)value;
-            if (typeof(ParseObject).IsAssignableFrom(typeof(T)))
-                value = token.Type == JTokenType.Object ? Fetch(typeof(T), (string)token["className"], (string)token["objectId"]) : null;
-            else
-                value = token.ToObject<T>();
-            _fields[key] = value;
-            return value == null ? default(T) : (T)value;
+            if (p.Name == "objectId") o.ObjectId = (string)p.Value;
+            else if (p.Name == "createdAt") o.CreatedAt = (DateTime?)p.Value;
+            else if (p.Name == "updatedAt") o.UpdatedAt = (DateTime?)p.Value;
+            else if (p.Name != "password") o._fields[p.Name] = p.Value;
         }
+        return o;
+    }
 
-        protected void SetProperty<T>(T value, [CallerMemberName] string propertyName = null)
+    static object Fetch(Type type, string className, string objectId)
+    {
+        if (ParseServer.Table(className)[objectId] is not JObject row) return null;
+        row["objectId"] = objectId;
+        return Create(type, row);
+    }
+
+    static JToken Encode(object value)
+    {
+        if (value is not ParseObject o) return value == null ? JValue.CreateNull() : JToken.FromObject(value);
+        o.Save();
+        return new JObject { { "__type", "Pointer" }, { "className", o.ClassName }, { "objectId", o.ObjectId } };
+    }
+
+    string FieldName(string propertyName)
+    {
+        for (Type t = GetType(); t != null; t = t.BaseType)
         {
-            _fields[FieldName(propertyName)] = value;
+            PropertyInfo p = t.GetProperty(propertyName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            if (p != null) return p.GetCustomAttribute<ParseFieldNameAttribute>()?.FieldName ?? propertyName;
         }
-
-        public Task SaveAsync()
-        {
-            return ParseServer.Answer(() => { Save(); return true; });
-        }
-
-        internal void Save()
-        {
-            var data = new JObject();
-            foreach (var pair in _fields) data[pair.Key] = Encode(pair.Value);
-            OnSave(data);
-            JObject table = ParseServer.Table(ClassName);
-            DateTime now = DateTime.UtcNow;
-            var row = ObjectId == null ? null : table[ObjectId] as JObject;
-            if (row == null)
-            {
-                ObjectId = ObjectId ?? Guid.NewGuid().ToString("N").Substring(0, 10);
-                CreatedAt = now;
-                table[ObjectId] = row = new JObject { { "createdAt", now } };
-            }
-            foreach (JProperty p in data.Properties()) row[p.Name] = p.Value;
-            row["updatedAt"] = now;
-            UpdatedAt = now;
-            ParseServer.Store(ClassName, table);
-        }
-
-        internal virtual void OnSave(JObject data) { }
-
-        internal static object Create(Type type, JObject row)
-        {
-            var o = (ParseObject)Activator.CreateInstance(type, true);
-            foreach (JProperty p in row.Properties())
-            {
-                if (p.Name == "objectId") o.ObjectId = (string)p.Value;
-                else if (p.Name == "createdAt") o.CreatedAt = (DateTime?)p.Value;
-                else if (p.Name == "updatedAt") o.UpdatedAt = (DateTime?)p.Value;
-                else if (p.Name != "password") o._fields[p.Name] = p.Value;
-            }
-            return o;
-        }
-
-        private static object Fetch(Type type, string className, string objectId)
-        {
-            var row = ParseServer.Table(className)[objectId] as JObject;
-            if (row == null) return null;
-            row["objectId"] = objectId;
-            return Create(type, row);
-        }
-
-        private static JToken Encode(object value)
-        {
-            var o = value as ParseObject;
-            if (o == null) return value == null ? JValue.CreateNull() : JToken.FromObject(value);
-            o.Save();
-            return new JObject { { "__type", "Pointer" }, { "className", o.ClassName }, { "objectId", o.ObjectId } };
-        }
-
-        private string FieldName(string propertyName)
-        {
-            for (Type t = GetType(); t != null; t = t.BaseType)
-            {
-                PropertyInfo p = t.GetProperty(propertyName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (p == null) continue;
-                var attribute = p.GetCustomAttribute<ParseFieldNameAttribute>();
-                return attribute != null ? attribute.FieldName : propertyName;
-            }
-            return propertyName;
-        }
+        return propertyName;
     }
 }

@@ -2,7 +2,6 @@ namespace LANTAVAN.Server.Core.LocalData
 {
     using UnityEngine;
 
-    /// <summary>An announcement on this device, with its downloaded images.</summary>
     public class Announcement
     {
         public string ObjectId;

@@ -2,7 +2,6 @@ namespace LANTAVAN.Server.Core.LocalData
 {
     using System.Collections.Generic;
 
-    /// <summary>The player's messages, unread and read.</summary>
     public class Messages
     {
         public List<string> Unread = new List<string>();

@@ -2,7 +2,6 @@ namespace LANTAVAN.Server.Core.LocalData
 {
     using System;
 
-    /// <summary>The player's record on this device.</summary>
     public class User
     {
         public string Username;

@@ -2,7 +2,6 @@ namespace LANTAVAN.Server.Core.LocalData
 {
     using System.Collections.Generic;
 
-    /// <summary>The player's wallet on this device.</summary>
     public class Wallet
     {
         public int PremCurrency;
