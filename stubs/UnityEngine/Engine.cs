@@ -343,6 +343,7 @@ public static class Engine
 
     internal static Object Clone(Object o, Transform parent, Vector3? pos, Quaternion? rot, bool world = false)
     {
+        if (!o) throw new ArgumentException("The Object you want to instantiate is null.");
         if (!(o is GameObject) && !(o is Component))
         {
             Object d = o.Dup();
