@@ -142,7 +142,7 @@ public class MatchTests : TestWorld
         Assert.False(Shown("Limit/Moves"));
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact]
     public void ColourGoalsAndBombGoalsShowForTheirTargetOnly()
     {
         Play(2);
