@@ -25,6 +25,21 @@ public class UiTests : TestWorld
         Engine.Tap("Popups/RewardPopup(Clone)/Collect");
     }
 
+    static void SignUp(params string[] unread)
+    {
+        var local = new LANTAVAN.Server.Core.LocalData.User
+        {
+            Username = "player",
+            GameState = new LANTAVAN.Server.Core.LocalData.GameState(),
+            Wallet = new LANTAVAN.Server.Core.LocalData.Wallet(),
+            Support = new LANTAVAN.Server.Core.LocalData.Support(),
+            Messages = new LANTAVAN.Server.Core.LocalData.Messages { Unread = unread.ToList() }
+        };
+        var user = new LANTAVAN.Server.Core.ServerData.User(local) { Password = "pw" };
+        LANTAVAN.Server.ApiAssistant.SignUpUser(user, r => Assert.True(r.isSuccessful));
+        Engine.Step();
+    }
+
     static string TextAt(GameObject view, string path)
     {
         return view.transform.Find(path).GetComponent<Text>().text;
@@ -70,6 +85,38 @@ public class UiTests : TestWorld
         Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Restaurant"));
         Engine.Step();
         Assert.IsType<RestaurantState>(StateMachine.State);
+    }
+
+    [Fact(Skip = "waits on map, server")]
+    public void MessageBadgeCountsUnreadAndOpeningMarksThemRead()
+    {
+        SignUp("Welcome!", "Your friend beat level 3");
+        MessageButton.UnseenEvents = true;
+        OpenMap();
+
+        GameObject counter = Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter");
+        Assert.Equal("2", TextAt(counter, "Text"));
+
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Messages"));
+        Assert.Equal("Welcome!", TextAt(Engine.Find("Popups/MessagesPopup(Clone)"), "List/Message0/Text"));
+        Assert.False(MessageButton.UnseenEvents);
+        Assert.True(Engine.Tap("Popups/MessagesPopup(Clone)/Close"));
+        Assert.False(counter.activeSelf);
+        Assert.Equal(0, Mediators.MessageMediator.UnreadMessages);
+    }
+
+    [Fact(Skip = "waits on map, server")]
+    public void MessageBadgeShowsBangForUnseenEventsAndNothingWithout()
+    {
+        SignUp();
+        MessageButton.UnseenEvents = true;
+        OpenMap();
+        Assert.Equal("!", TextAt(Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter"), "Text"));
+
+        MessageButton.UnseenEvents = false;
+        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
+        OpenMap();
+        Assert.Null(Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter"));
     }
 
     [Fact(Skip = "waits on map, restaurant")]
