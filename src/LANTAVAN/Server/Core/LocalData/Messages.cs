@@ -1,13 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using UnityEngine;
-using UnityEngine.UI;
-
 namespace LANTAVAN.Server.Core.LocalData
 {
+    using System.Collections.Generic;
+
     public class Messages
     {
+        public List<string> Unread = new List<string>();
+        public List<string> Read = new List<string>();
     }
 }
