@@ -45,7 +45,7 @@ public class UiTests : TestWorld
         return view.transform.Find(path).GetComponent<Text>().text;
     }
 
-    [Fact(Skip = "waits on assets, server")]
+    [Fact]
     public void StartShowsTheTitleScreen()
     {
         StartGame();
