@@ -51,7 +51,7 @@ public class AssetLibraryTests : TestWorld
         return AssetLibraryAssistant.BundleExists(bundle) && AssetLibraryAssistant.AssetExists(bundle + "_art") && FileIO.FileExists(bundle + ".unity3d");
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact(Skip = "waits on restaurant")]
     public void Initialize_CachesLocalBundlesAndDownloadsTheServersNewBundlesForThisPlatform()
     {
         Bundle(Streaming, "Local", "crate", "postcard", "secret");
@@ -75,7 +75,7 @@ public class AssetLibraryTests : TestWorld
         Assert.Equal(0, AssetLibraryAssistant.AssetDownloadQueueCount);
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact]
     public void Initialize_DownloadsARecordedBundleAgainOnlyWhenUpdatedSinceTheLastCheck()
     {
         Bundle(Streaming, "old", "crate");
@@ -90,7 +90,7 @@ public class AssetLibraryTests : TestWorld
         Assert.Contains(Engine.LogLines, l => l.Contains("Downloaded Asset bundle = fresh"));
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact]
     public void Initialize_Offline_CachesLocalBundlesOnlyAndWarns()
     {
         Bundle(Streaming, "local", "crate");
@@ -104,7 +104,7 @@ public class AssetLibraryTests : TestWorld
         Assert.False(AssetLibraryAssistant.IsDownloadRequired());
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact]
     public void Load_GivesAnAssetByNameFromItsBundle()
     {
         Bundle(Streaming, "local", "crate", "postcard");
@@ -118,7 +118,7 @@ public class AssetLibraryTests : TestWorld
         Assert.Null(AssetLibraryAssistant.Load<GameObject>("missing"));
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact(Skip = "waits on restaurant")]
     public void IsDownloadRequired_QueuesTheBundlesThatATriggerMakesNeeded()
     {
         Serve("hb.r.thm.t1");
@@ -134,7 +134,7 @@ public class AssetLibraryTests : TestWorld
         Assert.Equal(new[] { "hb.r.thm.t3" }, AssetLibraryAssistant.NonDownloadedBundles.Select(m => m.Name));
     }
 
-    [Fact(Skip = "waits on server")]
+    [Fact]
     public void Download_FetchesTheQueueAndDropsBadNamesAndFailedBundlesWithTheirErrors()
     {
         Serve("extra");
