@@ -205,4 +205,19 @@ public class MapTests : TestWorld
         FriendMediator.RetrieveProfilePicture(new SocialUser { Id = "fb-amy" }, (r, t) => got = r);
         Assert.False(got.Succeeded);
     }
+
+    [Fact]
+    public void EventsOpenAtTheLevelThresholdOnce()
+    {
+        Save(Enumerable.Repeat(1, 10).ToArray());
+        LANTAVAN.EventSystem.EventMediator.CheckEventProgress();
+        Assert.False(MessageButton.UnseenEvents);
+
+        ProgressionMediator.CompleteLevel(10, 100, 1);
+        LANTAVAN.EventSystem.EventMediator.CheckEventProgress();
+        Assert.True(MessageButton.UnseenEvents);
+        MessageButton.UnseenEvents = false;
+        LANTAVAN.EventSystem.EventMediator.CheckEventProgress();
+        Assert.False(MessageButton.UnseenEvents);
+    }
 }
