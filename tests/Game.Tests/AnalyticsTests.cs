@@ -51,7 +51,7 @@ public class AnalyticsTests : TestWorld
         Assert.DoesNotContain("RetriedPuzzle", AppsFlyer.Sent);
     }
 
-    [Fact(Skip = "waits on map")]
+    [Fact]
     public void FirstCurrencyCodeWinsAndPurchasesCarryIt()
     {
         AnalyticsMediator.Init();
@@ -81,7 +81,7 @@ public class AnalyticsTests : TestWorld
         Assert.Equal("dimension01=InviteUser", GameAnalytics.Sent.Last(l => l.StartsWith("dimension01")));
     }
 
-    [Fact(Skip = "waits on map")]
+    [Fact]
     public void PremiumSpendAddsTheByLevelEvent()
     {
         AnalyticsMediator.Init();
@@ -92,7 +92,7 @@ public class AnalyticsTests : TestWorld
         Assert.True(Both("Purchase:ByLevel:Premium value=0", "Design Purchase:ByLevel:Premium 0"));
     }
 
-    [Fact(Skip = "waits on restaurant")]
+    [Fact]
     public void PremiumBoughtThroughIapMovesThePurchasedTotal()
     {
         AnalyticsMediator.Init();
