@@ -37,7 +37,7 @@ public class MatchTests : TestWorld
         return Engine.LogLines.Count(l => l.Contains("play " + clip + " "));
     }
 
-    [Fact(Skip = "waits on map")]
+    [Fact]
     public void PlayButtonSpawnsTheLevelWithItsState()
     {
         Play(1);
