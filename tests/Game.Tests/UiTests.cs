@@ -56,7 +56,7 @@ public class UiTests : TestWorld
         Assert.False(UserInterface.Overlays.CurrencyBar.Instance.IsShown());
     }
 
-    [Fact(Skip = "waits on map")]
+    [Fact]
     public void MapButtonsOpenOptionsTestAndDebugPopupsAndBackGoesToTitle()
     {
         OpenMap();
@@ -78,7 +78,7 @@ public class UiTests : TestWorld
         Assert.False(PopupMachine.IsPopupActive);
     }
 
-    [Fact(Skip = "waits on map, restaurant")]
+    [Fact]
     public void RestaurantButtonLoadsTheRestaurant()
     {
         OpenMap();
@@ -87,7 +87,7 @@ public class UiTests : TestWorld
         Assert.IsType<RestaurantState>(StateMachine.State);
     }
 
-    [Fact(Skip = "waits on map, server")]
+    [Fact]
     public void MessageBadgeCountsUnreadAndOpeningMarksThemRead()
     {
         SignUp("Welcome!", "Your friend beat level 3");
@@ -105,7 +105,7 @@ public class UiTests : TestWorld
         Assert.Equal(0, Mediators.MessageMediator.UnreadMessages);
     }
 
-    [Fact(Skip = "waits on map, server")]
+    [Fact]
     public void MessageBadgeShowsBangForUnseenEventsAndNothingWithout()
     {
         SignUp();
@@ -119,7 +119,7 @@ public class UiTests : TestWorld
         Assert.Null(Engine.Find("Ui_Landing(Clone)/Navbar/Messages/Counter"));
     }
 
-    [Fact(Skip = "waits on map, restaurant")]
+    [Fact]
     public void PatronBarShowsLevelFillAndVisitingCelebrity()
     {
         OpenMap();
@@ -190,7 +190,7 @@ public class UiTests : TestWorld
         Assert.False(PopupMachine.IsPopupActive);
     }
 
-    [Fact(Skip = "waits on map, restaurant")]
+    [Fact]
     public void DailyPopupOnceADayCreditsCoinsOnCollect()
     {
         StartGame();
