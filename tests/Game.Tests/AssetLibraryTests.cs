@@ -51,7 +51,7 @@ public class AssetLibraryTests : TestWorld
         return AssetLibraryAssistant.BundleExists(bundle) && AssetLibraryAssistant.AssetExists(bundle + "_art") && FileIO.FileExists(bundle + ".unity3d");
     }
 
-    [Fact(Skip = "waits on restaurant")]
+    [Fact]
     public void Initialize_CachesLocalBundlesAndDownloadsTheServersNewBundlesForThisPlatform()
     {
         Bundle(Streaming, "Local", "crate", "postcard", "secret");
@@ -118,7 +118,7 @@ public class AssetLibraryTests : TestWorld
         Assert.Null(AssetLibraryAssistant.Load<GameObject>("missing"));
     }
 
-    [Fact(Skip = "waits on restaurant")]
+    [Fact]
     public void IsDownloadRequired_QueuesTheBundlesThatATriggerMakesNeeded()
     {
         Serve("hb.r.thm.t1");
