@@ -1,6 +1,7 @@
 // Stand-in for the Parse SDK's ParseConfig: the parameters of the local backend's config.json; GetAsync
-// fetches them and keeps them as the current config (empty until then).
+// fetches them and keeps them on the device as the current config (empty until the first fetch).
 using System;
+using System.IO;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 
@@ -13,9 +14,17 @@ public class ParseConfig
 
     ParseConfig(JObject parameters) { _parameters = parameters; }
 
-    public static ParseConfig CurrentConfig => _current ??= new ParseConfig(new JObject());
+    static string Kept => Path.Combine(UnityEngine.Application.persistentDataPath, "ParseCurrentConfig.json");
 
-    public static Task<ParseConfig> GetAsync() => ParseServer.Answer(() => _current = new ParseConfig(ParseServer.Config()));
+    public static ParseConfig CurrentConfig => _current ??= new ParseConfig(File.Exists(Kept) ? JObject.Parse(File.ReadAllText(Kept)) : new JObject());
+
+    public static Task<ParseConfig> GetAsync() => ParseServer.Answer(() =>
+    {
+        JObject parameters = ParseServer.Config();
+        Directory.CreateDirectory(Path.GetDirectoryName(Kept));
+        File.WriteAllText(Kept, parameters.ToString());
+        return _current = new ParseConfig(parameters);
+    });
 
     /// <summary>The parameter as a T; false when it is missing or not a T.</summary>
     public bool TryGetValue<T>(string key, out T result)

@@ -37,10 +37,12 @@ public class AssetLibraryTests : TestWorld
         Directory.CreateDirectory(parse);
         File.WriteAllText(Path.Combine(parse, "AssetMetaData.json"), JsonConvert.SerializeObject(_meta));
         File.WriteAllText(Path.Combine(parse, "config.json"), JsonConvert.SerializeObject(new { fileServerPrefix = new Uri(Files).AbsoluteUri }));
-        Application.streamingAssetsPath = Streaming;
-        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+        // The config was retrieved in an earlier run; this run starts with it.
         ConfigAssistant.RetrieveConfig();
         Engine.Run(0.5f);
+        Restart();
+        Application.streamingAssetsPath = Streaming;
+        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         new GameObject("Start").AddComponent<GameStart>();
         Engine.Run(2);
         Assert.Contains(Engine.LogLines, l => l.Contains("asset library ready"));
