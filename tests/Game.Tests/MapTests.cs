@@ -77,13 +77,40 @@ public class MapTests : TestWorld
                 Assert.Equal(i >= 35 && MatchMediator.IsQuestLevel(i), t.Find("Quest").gameObject.activeSelf);
             }
         }
-        Assert.NotNull(Engine.Find(Content + "/LandingPanel/Grid/TapHandParent/LandingTapTip"));
+        TrackPosition hand = Engine.Find(Content + "/LandingPanel/Grid/TapHandParent").GetComponent<TrackPosition>();
+        Assert.NotNull(hand.transform.Find("LandingTapTip(Clone)"));
+        hand.tracking.position = new Vector3(7, 8, 0);
+        Engine.Step(1);
+        Assert.Equal(new Vector3(7, 8, 0), hand.transform.position);
 
         // 43 of 90 stars: one star on chapter 1's stamp; chapter 2 is not done and has none.
         Image[] stamps = panels.Select(p => p.Find("Stamp").GetComponent<Image>()).ToArray();
         Assert.True(stamps[0].enabled);
         Assert.Equal(1, stamps[0].transform.Cast<Transform>().Count(s => s.GetComponent<Image>().enabled));
         Assert.False(stamps[1].enabled);
+    }
+
+    [Fact]
+    public void AchievementsUnlockOnceAndTheFeedPostsAgainUnlessFrozen()
+    {
+        Save(Enumerable.Repeat(3, 30).ToArray());
+        ToMap();
+        Assert.Single(Engine.LogLines, l => l == "Achievement unlocked: ShiningStar");
+        Assert.Single(Engine.LogLines, l => l == "Achievement unlocked: Chapter1");
+
+        FeedHandler.Instance.TriggerFeedMessage(5001, false);
+        UserInterface.TooterFeedPopUp.Freeze = true;
+        FeedHandler.Instance.TriggerFeedMessage(5002, false);
+        StateMachine.LoadNewState(new LandingState());
+        UserInterface.TooterFeedPopUp.Freeze = false;
+        StateMachine.LoadNewState(new LandingState());
+        FeedHandler.Instance.TriggerFeedMessage(5003, true);
+        string first = "Feed: " + LANTAVAN.Localization.LocalizationMediator.Localize("feed5001");
+        Assert.Equal(new[] { first, first, "Feed: feed5003" }, Engine.LogLines.Where(l => l.StartsWith("Feed: ")));
+
+        Restart();
+        ToMap();
+        Assert.DoesNotContain(Engine.LogLines, l => l.StartsWith("Achievement unlocked"));
     }
 
     [Fact]
@@ -138,6 +165,9 @@ public class MapTests : TestWorld
         Assert.True(flying.Max() < flying.Min() * 1.15f, string.Join(" ", flying));
         Assert.Equal(0f, Vector3.Distance(path.GetPoint(1f), plane.position), 3);
         Assert.Equal(0f, steps.Skip(190).Sum());
+        plane.position = Vector3.zero;
+        Engine.Step(1);
+        Assert.Equal(Vector3.zero, plane.position); // the flight has ended: nothing moves it back
 
         Assert.NotNull(Engine.Find("Popups/RegionIntroPopup"));
         Assert.Equal(0f, scroll.verticalNormalizedPosition);

@@ -190,7 +190,11 @@ public class ServerTests : TestWorld
         Engine.Run(0.5f);
         Assert.Equal("old", ((Local.Announcement)cached.GetValue(null)).ObjectId);
         AnnouncementDownloader.Fetch(() => calls++);
+        Engine.Run(0.5f);
         Assert.Equal(3, calls);
+        Assert.Equal("old", ((Local.Announcement)cached.GetValue(null)).ObjectId);
+        read = FileIO.Deserialize<List<string>>(Obfuscator.DeObfuscate(FileIO.ReadFromDisk<byte[]>("ReadAnnouncements")));
+        Assert.Equal(new List<string> { "new", "old" }, read);
     }
 
     [Fact]
