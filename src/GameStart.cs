@@ -26,6 +26,7 @@ public class GameStart : MonoBehaviour
 		Instantiate (Resources.Load<GameObject> ("CurrencyBar"));
 
 		AnalyticsMediator.Init ();
+		AnalyticsMediator.SetupDimensions ();
 		AssetLibraryAssistant.Initialize (() => Debug.Log ("GameStart - asset library ready"));
 		StateMachine.LoadNewState (new TitleState ());
 	}

@@ -95,12 +95,16 @@ public class AnalyticsTests : TestWorld
     [Fact]
     public void PremiumBoughtThroughIapMovesThePurchasedTotal()
     {
-        AnalyticsMediator.Init();
-        AnalyticsMediator.SetupDimensions();
-        Assert.Contains("dimension02=0", GameAnalytics.Sent);
+        // A pack bought in an earlier run: the start sends its diamonds and the patron level.
+        LANTAVAN.Server.WalletAssistant.FiatReceipts.Add("store:hb.c.prem.1:receipt");
+        LANTAVAN.Server.WalletAssistant.Save();
+        Restart();
+        new GameObject("Start").AddComponent<GameStart>();
+        Engine.Step(2);
+        Assert.Contains("dimension03=" + PatronQueue.Level, GameAnalytics.Sent);
         AnalyticsMediator.FireReceivcedCurrency("Premium", 50, string.Empty, "Reward");
         AnalyticsMediator.FireReceivcedCurrency("Premium", 120, "hb.diamonds.120", "IAP");
-        Assert.Equal(new[] { "dimension02=0", "dimension02=120" }, GameAnalytics.Sent.Where(l => l.StartsWith("dimension02")));
+        Assert.Equal(new[] { "dimension02=100", "dimension02=220" }, GameAnalytics.Sent.Where(l => l.StartsWith("dimension02")));
         Assert.Contains("Resource Source:Premium:IAP:hb.diamonds.120 120", GameAnalytics.Sent);
     }
 
@@ -113,5 +117,12 @@ public class AnalyticsTests : TestWorld
         Assert.Contains(AppsFlyer.Sent, l => l.StartsWith("Start YOUR_APPSFLYER_DEV_KEY ") && l.EndsWith(" YOUR_GOOGLE_API_KEY firstLaunch=True"));
         Assert.Contains("Invalid error: ", Engine.LogLines);
         Assert.Contains("Hello chef", Engine.LogLines);
+
+        var answers = new System.Collections.Generic.List<PurchaseIntegrity>();
+        ReceiptValidation.ReceiptValidator.Valid = true;
+        PurchaseValidater.ValidatePurchase("p", "AUD", "r", "s", "0.99", (result, error) => answers.Add(result));
+        ReceiptValidation.ReceiptValidator.Error = "offline";
+        PurchaseValidater.ValidatePurchase("p", "AUD", "r", "s", "0.99", (result, error) => answers.Add(result));
+        Assert.Equal(new[] { PurchaseIntegrity.Valid, PurchaseIntegrity.Unverified }, answers);
     }
 }

@@ -71,8 +71,8 @@ public class UiTests : TestWorld
         Engine.Step();
         Assert.Equal("Debug", TextAt(Engine.Find("Popups/GenericPopup(Clone)"), "Title"));
 
-        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Back"));
-        Engine.Step();
+        Assert.True(Engine.Tap("Escape"));
+        Engine.Step(2);
         Assert.IsType<TitleState>(StateMachine.State);
         Assert.NotNull(Engine.Find("Ui_Title(Clone)"));
         Assert.False(PopupMachine.IsPopupActive);
