@@ -168,7 +168,11 @@ public class UiTests : TestWorld
 
         concurrent.Close();
         Assert.Equal("two", TextAt(second.View, "Message"));
+        var dropped = new GenericPopup("Fourth", "four");
+        PopupMachine.Spawn(dropped);
+        dropped.Close();
         second.Close();
+        Assert.Null(dropped.View);
         Assert.False(PopupMachine.IsPopupActive);
     }
 

@@ -36,7 +36,12 @@ namespace UserInterface.System
         /// <summary>Removes the view, runs OnClose, and lets PopupMachine show the next one waiting.</summary>
         public void Close()
         {
-            if (View == null) { return; }
+            if (View == null)
+            {
+                // Not shown yet: it leaves the queue, and its close action still runs.
+                if (PopupMachine.Unqueue(this)) { OnClose(); }
+                return;
+            }
 
             Object.Destroy(View);
             View = null;

@@ -43,11 +43,19 @@ namespace UserInterface.System
 
         public static void CloseAll()
         {
-            _waiting.Clear();
+            foreach (Popup popup in _waiting.ToArray())
+            {
+                popup.Close();
+            }
             foreach (Popup popup in _open.ToArray())
             {
                 popup.Close();
             }
+        }
+
+        internal static bool Unqueue(Popup popup)
+        {
+            return _waiting.Remove(popup);
         }
 
         internal static void Closed(Popup popup)
