@@ -23,9 +23,7 @@ namespace LANTAVAN.Server
 
         public static RestaurantData Load()
         {
-            Saved saved = FileIO.FileExists(FILE_NAME)
-                ? FileIO.Deserialize<Saved>(FileIO.ReadFromDisk<string>(FILE_NAME))
-                : new Saved { products = Constants.INTIAL_RESTAURANT_CONFIGURATION.ToList() };
+            Saved saved = FileIO.RetrieveFile(FILE_NAME, new Saved { products = Constants.INTIAL_RESTAURANT_CONFIGURATION.ToList() });
             return new RestaurantData(saved.products.Select(ProductList.GetProduct<RestaurantProduct>).ToList(),
                                       saved.size, saved.worth);
         }
@@ -42,7 +40,7 @@ namespace LANTAVAN.Server
                 size = data.size,
                 worth = data.worth
             };
-            FileIO.WriteToDisk(FileIO.SerializeToString(saved), FILE_NAME);
+            FileIO.WriteToDisk(saved, FILE_NAME);
         }
     }
 }

@@ -13,9 +13,7 @@ namespace LANTAVAN.Server
         {
             get
             {
-                return _wallet ?? (_wallet = FileIO.FileExists("Wallet")
-                    ? FileIO.Deserialize<LocalWallet>(FileIO.ReadFromDisk<string>("Wallet"))
-                    : new LocalWallet());
+                return _wallet ?? (_wallet = FileIO.RetrieveFile("Wallet", new LocalWallet()));
             }
         }
 
@@ -37,7 +35,7 @@ namespace LANTAVAN.Server
 
         public static void Save()
         {
-            FileIO.WriteToDisk(FileIO.SerializeToString(Wallet), "Wallet");
+            FileIO.WriteToDisk(Wallet, "Wallet");
         }
     }
 }

@@ -19,11 +19,7 @@ namespace Mediators.Tutorial
         {
             get
             {
-                if (_checkPointsCleared == null)
-                {
-                    _checkPointsCleared = FileIO.FileExists(FILENAME) ? FileIO.Deserialize<List<string>>(FileIO.ReadFromDisk<string>(FILENAME)) : new List<string>();
-                }
-                return _checkPointsCleared;
+                return _checkPointsCleared ?? (_checkPointsCleared = FileIO.RetrieveFile(FILENAME, new List<string>()));
             }
         }
 
@@ -65,7 +61,7 @@ namespace Mediators.Tutorial
             if (last)
             {
                 CheckPointsCleared.Add(set.Name);
-                FileIO.WriteToDisk(FileIO.SerializeToString(CheckPointsCleared), FILENAME);
+                FileIO.WriteToDisk(CheckPointsCleared, FILENAME);
             }
             step.action();
             if (last && set.OnComplete != null)
