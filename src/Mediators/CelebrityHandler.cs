@@ -39,7 +39,8 @@ namespace Mediators
             get
             {
                 List<int> unlocked = new List<int>();
-                for (int id = 0; id < CelebrityCount && PatronQueue.Level >= GetCelebrity(id).patronLevel; ++id)
+                int patronLevel = PatronQueue.Level;
+                for (int id = 0; id < CelebrityCount && patronLevel >= GetCelebrity(id).patronLevel; ++id)
                 {
                     unlocked.Add(id);
                 }
