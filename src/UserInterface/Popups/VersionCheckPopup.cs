@@ -1,7 +1,6 @@
 using LANTAVAN.Localization;
 using LANTAVAN.Server;
 using UnityEngine;
-using UnityEngine.UI;
 using UserInterface.System;
 
 namespace UserInterface.Popups
@@ -26,11 +25,10 @@ namespace UserInterface.Popups
 
         protected override void OnShow()
         {
-            View.transform.Find("Message").GetComponent<Text>().text = LocalizationMediator.Localize(_required ? "versionRequired" : "versionAvailable");
-            View.transform.Find("Update").GetComponent<Button>().onClick.AddListener(OpenStore);
-            Transform later = View.transform.Find("Later");
-            later.gameObject.SetActive(!_required);
-            later.GetComponent<Button>().onClick.AddListener(Close);
+            SetText("Message", LocalizationMediator.Localize(_required ? "versionRequired" : "versionAvailable"));
+            OnTap("Update", OpenStore);
+            Part("Later").gameObject.SetActive(!_required);
+            OnTap("Later", Close);
         }
 
         private void OpenStore()
