@@ -20,7 +20,7 @@ public class RestaurantItemButton : MonoBehaviour
         _product = product;
         name = product.Id;
         label.text = product.Name;
-        Currency currency = product.Price(Currency.Premium) > 0 ? Currency.Premium : Currency.Standard;
+        Currency currency = product.PaidIn();
         price.text = product.IsPurchased() ? LocalizationMediator.Localize("owned")
             : product.Price(currency) + " " + LocalizationMediator.Localize(currency.ToString());
         button.interactable = product.GetState() == ProductState.Available;

@@ -23,6 +23,14 @@ namespace Purchasing
             return (Prices.Count == 0 && Fiat == null) || WalletAssistant.DurablePurchases.Contains(Id);
         }
 
+        /// <summary>
+        /// What the product is paid in: diamonds when it has a diamond price, else coins.
+        /// </summary>
+        public Currency PaidIn()
+        {
+            return Price(Currency.Premium) > 0 ? Currency.Premium : Currency.Standard;
+        }
+
         public int Price(Currency currency)
         {
             int price;

@@ -27,7 +27,7 @@ namespace Purchasing
                 }
                 return;
             }
-            Currency currency = product.Price(Currency.Premium) > 0 ? Currency.Premium : Currency.Standard;
+            Currency currency = product.PaidIn();
             int price = product.Price(currency);
             if (Bank.Amount(currency) < price)
             {
