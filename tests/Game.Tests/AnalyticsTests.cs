@@ -99,8 +99,7 @@ public class AnalyticsTests : TestWorld
         LANTAVAN.Server.WalletAssistant.FiatReceipts.Add("store:hb.c.prem.1:receipt");
         LANTAVAN.Server.WalletAssistant.Save();
         Restart();
-        new GameObject("Start").AddComponent<GameStart>();
-        Engine.Step(2);
+        StartGame();
         Assert.Contains("dimension03=" + PatronQueue.Level, GameAnalytics.Sent);
         AnalyticsMediator.FireReceivcedCurrency("Premium", 50, string.Empty, "Reward");
         AnalyticsMediator.FireReceivcedCurrency("Premium", 120, "hb.diamonds.120", "IAP");

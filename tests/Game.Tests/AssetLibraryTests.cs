@@ -33,18 +33,15 @@ public class AssetLibraryTests : TestWorld
 
     void Start(bool online = true)
     {
-        string parse = Path.Combine(Dir, "parse");
-        Directory.CreateDirectory(parse);
-        File.WriteAllText(Path.Combine(parse, "AssetMetaData.json"), JsonConvert.SerializeObject(_meta));
-        File.WriteAllText(Path.Combine(parse, "config.json"), JsonConvert.SerializeObject(new { fileServerPrefix = new Uri(Files).AbsoluteUri }));
+        Seed("AssetMetaData.json", JsonConvert.SerializeObject(_meta));
+        Seed("config.json", JsonConvert.SerializeObject(new { fileServerPrefix = new Uri(Files).AbsoluteUri }));
         // The config was retrieved in an earlier run; this run starts with it.
         ConfigAssistant.RetrieveConfig();
         Engine.Run(0.5f);
         Restart();
         Application.streamingAssetsPath = Streaming;
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
-        new GameObject("Start").AddComponent<GameStart>();
-        Engine.Run(2);
+        StartGame(120);
         Assert.Contains(Engine.LogLines, l => l.Contains("asset library ready"));
     }
 

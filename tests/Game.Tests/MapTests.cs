@@ -25,9 +25,8 @@ public class MapTests : TestWorld
     /// <summary>A player past the tutorials: the start, the title's tap, the map; the daily popup closed.</summary>
     static void ToMap()
     {
-        TutorialMediator.CheckPointsCleared.AddRange(TutorialData.LinearSets.Concat(TutorialData.NonLinearSets).Select(s => s.Name));
-        new GameObject("Start").AddComponent<GameStart>();
-        Engine.Step(2);
+        PastTutorials();
+        StartGame();
         Assert.True(Engine.Tap("Ui_Title/Play"));
         Engine.Step(2);
         PopupMachine.CloseAll();
@@ -177,13 +176,11 @@ public class MapTests : TestWorld
     [Fact]
     public void AFriendShowsOnTheFurthestLevelTheyPlayed()
     {
-        var friend = new LANTAVAN.Server.Core.ServerData.User(new Local.User
+        SignUp(new Local.User
         {
             Username = "amy", SocialNetworkId = "fb-amy",
             GameState = new Local.GameState { Scores = Enumerable.Repeat(100, 45).ToList() }
         });
-        friend.Password = "pw";
-        ApiAssistant.SignUpUser(friend, r => Assert.True(r.isSuccessful));
         ApiAssistant.LogoutUser(r => { });
         FB.LogIn("fb-me", new List<string> { "fb-amy", "fb-bob" });
         Save(Enumerable.Repeat(1, 40).ToArray());

@@ -12,8 +12,7 @@ public class MatchTests : TestWorld
     // Levels.json: 0 score, 1 jelly (14), 2 colours (10 and 13), 3 plates (7), 14 time, 29 droppables (4), 44 bombs (5, 2, 0).
     static void Play(int level)
     {
-        new GameObject("Start").AddComponent<GameStart>();
-        Engine.Step();
+        StartGame(1);
         Engine.Tap("Popups/TipPopup(Clone)/Close");
         Engine.Step();
         PopupMachine.Spawn(new StartLevelPopup(level));

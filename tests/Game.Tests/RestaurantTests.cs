@@ -16,9 +16,8 @@ public class RestaurantTests : TestWorld
     /// <summary>A player past the tutorials: the start and the title screen.</summary>
     static void Start()
     {
-        TutorialMediator.CheckPointsCleared.AddRange(TutorialData.LinearSets.Concat(TutorialData.NonLinearSets).Select(s => s.Name));
-        new GameObject("Start").AddComponent<GameStart>();
-        Engine.Run(1f);
+        PastTutorials();
+        StartGame(60);
     }
 
     static void Open(RestaurantState state = null)

@@ -16,12 +16,6 @@ public class ServerTests : TestWorld
 {
     const string Png = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==";
 
-    void Seed(string file, string json)
-    {
-        Directory.CreateDirectory(Path.Combine(Dir, "parse"));
-        File.WriteAllText(Path.Combine(Dir, "parse", file), json);
-    }
-
     [Fact]
     public void ObjectsAreSavedFetchedAndCounted()
     {

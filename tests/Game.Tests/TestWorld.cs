@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using Mediators.Tutorial;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +33,33 @@ public abstract class TestWorld : IDisposable
     {
         ResetStatics();
         Engine.Reset();
+    }
+
+    /// <summary>Starts the game as the host does: its start component on a new object, then frames.</summary>
+    protected static void StartGame(int frames = 2)
+    {
+        new GameObject("Start").AddComponent<GameStart>();
+        Engine.Step(frames);
+    }
+
+    /// <summary>A player who has been through every tutorial set.</summary>
+    protected static void PastTutorials()
+    {
+        TutorialMediator.CheckPointsCleared.AddRange(TutorialData.LinearSets.Concat(TutorialData.NonLinearSets).Select(s => s.Name));
+    }
+
+    /// <summary>Writes a file of the Parse stand-in's data folder.</summary>
+    protected void Seed(string file, string json)
+    {
+        Directory.CreateDirectory(Path.Combine(Dir, "parse"));
+        File.WriteAllText(Path.Combine(Dir, "parse", file), json);
+    }
+
+    /// <summary>Signs a player up on the server (who is then its current user).</summary>
+    protected static void SignUp(LANTAVAN.Server.Core.LocalData.User local)
+    {
+        var user = new LANTAVAN.Server.Core.ServerData.User(local) { Password = "pw" };
+        LANTAVAN.Server.ApiAssistant.SignUpUser(user, r => Xunit.Assert.True(r.isSuccessful));
     }
 
     public void Dispose()

@@ -20,12 +20,6 @@ public class TutorialTests : TestWorld
         return Engine.Describe().Contains(LocalizationMediator.Localize("tip" + tip));
     }
 
-    static void StartGame()
-    {
-        new GameObject("Start").AddComponent<GameStart>();
-        Engine.Step(2);
-    }
-
     static void ToMap()
     {
         Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));

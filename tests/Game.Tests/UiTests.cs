@@ -9,15 +9,9 @@ using Xunit;
 
 public class UiTests : TestWorld
 {
-    static void StartGame()
-    {
-        Mediators.Tutorial.TutorialMediator.CheckPointsCleared.AddRange(Mediators.Tutorial.TutorialData.LinearSets.Select(set => set.Name));
-        new GameObject("Host").AddComponent<GameStart>();
-        Engine.Step(2);
-    }
-
     static void OpenMap()
     {
+        PastTutorials();
         StartGame();
         Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));
         Engine.Run(1f);
@@ -27,16 +21,11 @@ public class UiTests : TestWorld
 
     static void SignUp(params string[] unread)
     {
-        var local = new LANTAVAN.Server.Core.LocalData.User
+        SignUp(new LANTAVAN.Server.Core.LocalData.User
         {
             Username = "player",
-            GameState = new LANTAVAN.Server.Core.LocalData.GameState(),
-            Wallet = new LANTAVAN.Server.Core.LocalData.Wallet(),
-            Support = new LANTAVAN.Server.Core.LocalData.Support(),
             Messages = new LANTAVAN.Server.Core.LocalData.Messages { Unread = unread.ToList() }
-        };
-        var user = new LANTAVAN.Server.Core.ServerData.User(local) { Password = "pw" };
-        LANTAVAN.Server.ApiAssistant.SignUpUser(user, r => Assert.True(r.isSuccessful));
+        });
         Engine.Step();
     }
 
@@ -48,6 +37,7 @@ public class UiTests : TestWorld
     [Fact]
     public void StartShowsTheTitleScreen()
     {
+        PastTutorials();
         StartGame();
 
         Assert.IsType<TitleState>(StateMachine.State);
@@ -145,6 +135,7 @@ public class UiTests : TestWorld
     [Fact]
     public void PopupsWaitTheirTurnUnlessConcurrent()
     {
+        PastTutorials();
         StartGame();
         bool rejected = false;
         var first = new GenericPopup("First", "one").AddButton("No", ButtonStyle.Reject, () => rejected = true);
@@ -179,6 +170,7 @@ public class UiTests : TestWorld
     [Fact]
     public void StartLevelPopupShowsTheLevelAndPlaysIt()
     {
+        PastTutorials();
         StartGame();
         var popup = new StartLevelPopup(8);
         PopupMachine.Spawn(popup);
@@ -197,6 +189,7 @@ public class UiTests : TestWorld
     [Fact]
     public void DailyPopupOnceADayCreditsCoinsOnCollect()
     {
+        PastTutorials();
         StartGame();
         int coins = Purchasing.Bank.Amount(Purchasing.Currency.Standard);
         Assert.True(Engine.Tap("Ui_Title(Clone)/Play"));
@@ -214,6 +207,7 @@ public class UiTests : TestWorld
     [Fact]
     public void RateRequestOnlyWhenForcedAndNeverOnceRated()
     {
+        PastTutorials();
         StartGame();
         RateRequestPopup.CheckRatePopup(false);
         Assert.False(PopupMachine.IsPopupActive);
