@@ -43,11 +43,6 @@ namespace LANTAVAN.Utilities
                 File.WriteAllText(file, data as string ?? SerializeToString(data));
         }
 
-        public static void DeleteFile(string fileName, string path = null)
-        {
-            File.Delete(GetPath(fileName, path));
-        }
-
         /// <summary>The file's object, or the fall-back when there is no such file.</summary>
         public static T RetrieveFile<T>(string fileName, T fallBackFile, string path = null)
         {
