@@ -343,25 +343,12 @@ public static class PlayerPrefs
     internal static void Reset() => _p = null;
     static JToken Get(string key, JTokenType t) => P[key] is JValue v && v.Type == t ? v : null;
     public static int GetInt(string key, int defaultValue = 0) => (int?)Get(key, JTokenType.Integer) ?? defaultValue;
-    public static float GetFloat(string key, float defaultValue = 0) => (float?)Get(key, JTokenType.Float) ?? defaultValue;
     public static string GetString(string key, string defaultValue = "") => (string)Get(key, JTokenType.String) ?? defaultValue;
     public static void SetInt(string key, int value) => Put(key, value);
-    public static void SetFloat(string key, float value) => Put(key, (double)value);
     public static void SetString(string key, string value) => Put(key, value);
     static void Put(string key, JToken value)
     {
         P[key] = value;
-        Save();
-    }
-    public static bool HasKey(string key) => P[key] != null;
-    public static void DeleteKey(string key)
-    {
-        P.Remove(key);
-        Save();
-    }
-    public static void DeleteAll()
-    {
-        _p = new JObject();
         Save();
     }
     public static void Save() => System.IO.File.WriteAllText(File, P.ToString());

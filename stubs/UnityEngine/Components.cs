@@ -12,7 +12,6 @@ public class Animator : Behaviour
     public bool GetBool(string name) => _p.TryGetValue(name, out bool v) && v;
     /// <summary>A trigger stays set (GetBool reads it) until reset; there is no state machine to consume it.</summary>
     public void SetTrigger(string name) => _p[name] = true;
-    public void ResetTrigger(string name) => _p[name] = false;
 }
 
 /// <summary>Plays for clipLength seconds (a stand-in setting for the missing clip), from Play() or, with

@@ -447,7 +447,6 @@ public static class Time
 {
     public static float time => (float)Engine.Now;
     public static float deltaTime => Engine.FrameTime;
-    public static int frameCount => (int)Engine.Frame;
 }
 
 public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
@@ -456,7 +455,6 @@ public static class Input
 {
     /// <summary>True in the frame after the host pressed the key (Engine.Tap of its name).</summary>
     public static bool GetKeyDown(KeyCode key) => Engine.KeysDown.Contains(key);
-    public static bool GetKey(KeyCode key) => Engine.KeysDown.Contains(key);
 }
 
 public sealed class GUILayoutOption { }

@@ -22,7 +22,6 @@ public class Object
     internal virtual Object Dup() => (Object)MemberwiseClone();
 
     public static void Destroy(Object obj, float t = 0f) => Engine.Doom(obj, t);
-    public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Engine.Kill(obj); }
     public static void DontDestroyOnLoad(Object target)
     {
         var t = (target as GameObject)?.transform ?? (target as Component)?.transform;
@@ -150,7 +149,6 @@ public class MonoBehaviour : Behaviour
     public void StopCoroutine(Coroutine routine) => Engine.Stop(this, c => c == routine);
     public void StopCoroutine(IEnumerator routine) => Engine.Stop(this, c => c.root == routine);
     public void StopCoroutine(string methodName) => Engine.Stop(this, c => c.name == methodName);
-    public void StopAllCoroutines() => Engine.Stop(this, c => true);
 }
 
 public class Transform : Component, IEnumerable
@@ -199,14 +197,12 @@ public class Transform : Component, IEnumerable
         }
         Engine.Refresh(_go);
     }
-    public int GetSiblingIndex() => _parent == null ? 0 : _parent._children.IndexOf(this);
     public void SetSiblingIndex(int index)
     {
         if (_parent == null) return;
         _parent._children.Remove(this);
         _parent._children.Insert(Math.Max(0, Math.Min(index, _parent._children.Count)), this);
     }
-    public void SetAsFirstSibling() => SetSiblingIndex(0);
     public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
     public Transform Find(string n)
     {

@@ -21,7 +21,6 @@ public class Text : MaskableGraphic
 public class Image : MaskableGraphic
 {
     public Sprite sprite { get; set; }
-    public float fillAmount { get; set; } = 1;
 }
 
 public class Selectable : UIBehaviour
@@ -48,11 +47,6 @@ public class ScrollRect : UIBehaviour
 {
     public RectTransform content { get; set; }
     public Vector2 normalizedPosition { get; set; }
-    public float horizontalNormalizedPosition
-    {
-        get => normalizedPosition.x;
-        set => normalizedPosition = new Vector2(value, normalizedPosition.y);
-    }
     public float verticalNormalizedPosition
     {
         get => normalizedPosition.y;
