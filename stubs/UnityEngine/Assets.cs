@@ -28,8 +28,11 @@ public static class Resources
         string f = Path.Combine(Dir, path);
         if (type == typeof(TextAsset) || (type == typeof(Object) && !File.Exists(f + ".json")))
         {
-            string file = new[] { ".json", ".txt", ".bytes" }.Select(e => f + e).FirstOrDefault(File.Exists);
-            return file == null ? null : Cached("t:" + path, () => new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) });
+            return Cached("t:" + path, () =>
+            {
+                string file = new[] { ".json", ".txt", ".bytes" }.Select(e => f + e).FirstOrDefault(File.Exists);
+                return file == null ? null : new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+            });
         }
         if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {
@@ -99,7 +102,7 @@ internal static class Views
         for (Type b = t; b != null && f == null; b = b.BaseType) f = b.GetField(name, All | BindingFlags.DeclaredOnly);
         PropertyInfo p = f == null ? t.GetProperty(name, All) : null;
         Type type = f?.FieldType ?? p?.PropertyType;
-        if (type == null || (p != null && !p.CanWrite && !typeof(UnityEventBase).IsAssignableFrom(type)))
+        if (type == null || (p != null && !p.CanWrite))
         {
             Debug.LogWarning("View " + root.name + ": no field " + name + " on " + t.Name);
             return;
@@ -110,7 +113,6 @@ internal static class Views
         {
             var e = (UnityEventBase)(f != null ? f.GetValue(target) : p.GetValue(target)) ?? (UnityEventBase)Activator.CreateInstance(type, true);
             foreach (string s in v) AddCall(e, s, root);
-            if (p != null && !p.CanWrite) return;
             value = e;
         }
         else value = Convert(v, type, root);

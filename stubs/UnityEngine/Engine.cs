@@ -28,21 +28,21 @@ public static class Engine
     internal static HashSet<string> GuiTaps = new();
     internal static HashSet<KeyCode> Keys = new(), KeysDown = new();
     internal static long Frame;
-    internal static double Now;
+    internal static double Now => Frame / 60.0;
     static List<KeyValuePair<Object, double>> _doomed = new();
 
     /// <summary>A new empty scene, time 0, an empty log, PlayerPrefs and persistentDataPath
     /// read anew from the folder that GAME_DATA_PATH names.</summary>
     public static void Reset()
     {
-        foreach (GameObject g in Objects.Concat(Loaded.Values.OfType<GameObject>()))
-            foreach (Transform t in g.GetComponentsInChildren<Transform>(true))
-            {
-                t._go._destroyed = true;
-                t._go._comps.ForEach(c => c._destroyed = true);
-            }
+        // Live objects are each in Objects; templates only by their root.
+        foreach (GameObject g in Objects.Concat(Loaded.Values.OfType<GameObject>().SelectMany(v => v.GetComponentsInChildren<Transform>(true).Select(t => t._go))))
+        {
+            g._destroyed = true;
+            g._comps.ForEach(c => c._destroyed = true);
+        }
         (Objects, Cos, Loaded, _doomed, LogLines, Gui, LastGui, GuiTaps, Keys) = (new(), new(), new(), new(), new(), new(), new(), new(), new());
-        (Frame, Now) = (0, 0);
+        Frame = 0;
         PlayerPrefs.Reset();
         Application.Reset();
         Screen.SetResolution(1080, 1920, true);
@@ -60,7 +60,6 @@ public static class Engine
     static void OneFrame()
     {
         Frame++;
-        Now = Frame / 60.0;
         KeysDown = Keys;
         Keys = new();
         GameObject[] objs = Objects.ToArray();
@@ -397,16 +396,24 @@ public static class Engine
     internal static bool Serialized(FieldInfo f) => !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && !f.IsLiteral && !f.IsStatic &&
         (f.DeclaringType.Namespace?.StartsWith("UnityEngine") == true || f.IsPublic || f.IsDefined(typeof(SerializeField)));
 
+    static readonly Dictionary<Type, FieldInfo[]> _serialized = new();
+
     /// <summary>Copies the serialized fields (Unity's rule; every field of engine types) re-pointing references.</summary>
     static void Fields(object from, object to, Dictionary<Object, Object> map)
     {
-        for (Type t = from.GetType(); t != typeof(Component) && t != typeof(object); t = t.BaseType)
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (!Serialized(f)) continue;
-                object v = Map(f.GetValue(from), map);
-                if (v != Skip) f.SetValue(to, v);
-            }
+        Type type = from.GetType();
+        if (!_serialized.TryGetValue(type, out FieldInfo[] fields))
+        {
+            var list = new List<FieldInfo>();
+            for (Type t = type; t != typeof(Component) && t != typeof(object); t = t.BaseType)
+                list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(Serialized));
+            _serialized[type] = fields = list.ToArray();
+        }
+        foreach (FieldInfo f in fields)
+        {
+            object v = Map(f.GetValue(from), map);
+            if (v != Skip) f.SetValue(to, v);
+        }
     }
 
     static object Map(object v, Dictionary<Object, Object> map)
