@@ -63,7 +63,9 @@ public class MatchTests : TestWorld
         Assert.Equal(1, MatchMediator.DroppablesRemaining());
         SessionAssistant.main.dropped = 6;
         Assert.Equal(0, MatchMediator.DroppablesRemaining());
-        StateMachine.LoadNewState(new TitleState());
+        Assert.True(Engine.Tap("Escape"));
+        Engine.Step();
+        Assert.IsType<LandingState>(StateMachine.State);
         Assert.False(MatchRunner.IsSpawned());
     }
 

@@ -25,5 +25,12 @@ namespace UserInterface.States
             MatchRunner.Spawn(LevelIndex);
             TutorialMediator.CheckForStep(GamePosition.GameStart);
         }
+
+        public override void Escape()
+        {
+            base.Escape();
+
+            StateMachine.LoadNewState(new LandingState());
+        }
     }
 }
