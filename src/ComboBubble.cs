@@ -17,4 +17,12 @@ public class ComboBubble : PoolableMonoBehaviour
 	{
 		SetText (LocalizationMediator.Localize ("combo" + index));
 	}
+
+	void Update ()
+	{
+		// Returns to the pool, which hides it, once its animation stops.
+		if (!GetComponent<UnityEngine.Animation> ().isPlaying) {
+			Return ();
+		}
+	}
 }

@@ -200,8 +200,13 @@ public class MatchTests : TestWorld
                 last = next;
             }
         }
-        var texts = Object.FindObjectOfType<TextMeshGamePool>().transform.Cast<Transform>().Select(t => t.GetComponent<ComboBubble>().text.text);
-        Assert.Equal(new[] { "Good!", "Sweet!", "Tasty!", "Yummy!", "Delicious!", "Divine!" }, texts);
+        var combos = Object.FindObjectOfType<TextMeshGamePool>().transform.Cast<Transform>().Select(t => t.GetComponent<ComboBubble>()).ToArray();
+        Assert.Equal(new[] { "Good!", "Sweet!", "Tasty!", "Yummy!", "Delicious!", "Divine!" }, combos.Select(c => c.text.text));
+        Engine.Run(1.2f);
+        Assert.DoesNotContain(combos, c => c.gameObject.activeSelf);
+        var again = (ComboBubble)pools[1].GetObject();
+        Engine.Step();
+        Assert.True(again.gameObject.activeSelf);
     }
 
     [Fact]
