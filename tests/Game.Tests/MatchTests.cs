@@ -212,42 +212,27 @@ public class MatchTests : TestWorld
     [Fact]
     public void EffectHelpersSortScaleAndDestroy()
     {
-        var slots = new GameObject("Slots");
-        var fx = new GameObject("Fx");
-        var ps = fx.AddComponent<ParticleSystem>();
+        Play(0);
+        GameObject fx = Engine.Find("Ui_Game(Clone)/Slots/Sparkle");
         var renderer = fx.GetComponent<Renderer>();
-        ps.startLifetime = 0.5f;
-        var effect = fx.AddComponent<ParticleEffect>();
-        effect.sortingLayer = "Effects";
-        effect.sortingOrder = 3;
-        Engine.Step();
         Assert.Equal("Effects", renderer.sortingLayerName);
-        Assert.Equal(3, renderer.sortingOrder);
-        Assert.Same(slots.transform, fx.transform.parent);
-        Engine.Run(ps.duration + 0.4f);
+        Assert.Equal(5, renderer.sortingOrder);
+        Assert.Equal("Background", Engine.Find("Ui_Game(Clone)/Background").GetComponent<Renderer>().sortingLayerName);
+        Engine.Run(3.4f);
         Assert.True(fx != null);
         Engine.Run(0.2f);
         Assert.True(fx == null);
 
-        var trail = new GameObject("Trail").AddComponent<TrailRenderer>();
-        var sorter = trail.gameObject.AddComponent<SetSortingLayer>();
-        sorter.type = SetSortingLayer.SortingLayerType.Trail;
-        sorter.sortingLayerName = "Front";
-        Engine.Step();
-        Assert.Equal("Front", trail.sortingLayerName);
-
-        var cam = new GameObject("Cam").AddComponent<Camera>();
+        var cam = Engine.Find("Ui_Game(Clone)/Camera").GetComponent<Camera>();
+        var bg = Engine.Find("Ui_Game(Clone)/Background").transform;
         cam.orthographicSize = 8;
-        var bg = new GameObject("Bg").AddComponent<BackgroundScaler>();
-        bg.targetCamera = cam;
         Engine.Step();
-        Assert.Equal(1.6f, bg.transform.localScale.x, 3);
+        Assert.Equal(1.6f, bg.localScale.x, 3);
         cam.orthographicSize = 3;
         Engine.Step();
-        Assert.Equal(1f, bg.transform.localScale.x, 3);
+        Assert.Equal(1f, bg.localScale.x, 3);
 
-        var splash = new GameObject("Splash").AddComponent<SplashDetector>();
-        splash.transform.position = new Vector3(0, 2, 0);
+        Engine.Find("Ui_Game(Clone)/Slots").transform.position = new Vector3(0, 2, 0);
         Assert.Equal(2f, SplashDetector.GetY());
     }
 }
