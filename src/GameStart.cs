@@ -2,12 +2,14 @@ using LANTAVAN.AssetLibrary;
 using LANTAVAN.Server;
 using Mediators;
 using UnityEngine;
+using UserInterface.Popups;
 using UserInterface.States;
 using UserInterface.System;
 
 /// <summary>
-/// The game's start: creates the long-lived objects, brings up analytics and the asset library
-/// (which goes on in the background), then loads the title screen.
+/// The game's start: creates the long-lived objects, brings up analytics, loads the title screen
+/// and fetches the config; then it checks the version and starts the asset library (which goes on
+/// in the background).
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -27,7 +29,11 @@ public class GameStart : MonoBehaviour
 
 		AnalyticsMediator.Init ();
 		AnalyticsMediator.SetupDimensions ();
-		AssetLibraryAssistant.Initialize (() => Debug.Log ("GameStart - asset library ready"));
 		StateMachine.LoadNewState (new TitleState ());
+		// Fetched or not, the config names the file server that the asset library downloads from.
+		ConfigAssistant.RetrieveConfig (result => {
+			VersionCheckPopup.VersionCheck ();
+			AssetLibraryAssistant.Initialize (() => Debug.Log ("GameStart - asset library ready"));
+		});
 	}
 }

@@ -35,10 +35,6 @@ public class AssetLibraryTests : TestWorld
     {
         Seed("AssetMetaData.json", JsonConvert.SerializeObject(_meta));
         Seed("config.json", JsonConvert.SerializeObject(new { fileServerPrefix = new Uri(Files).AbsoluteUri }));
-        // The config was retrieved in an earlier run; this run starts with it.
-        ConfigAssistant.RetrieveConfig();
-        Engine.Run(0.5f);
-        Restart();
         Application.streamingAssetsPath = Streaming;
         Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
         StartGame(120);
