@@ -123,9 +123,10 @@ public class RestaurantTests : TestWorld
     [Fact]
     public void MissingBundleSendsThePlayerBackToTheMap()
     {
-        Buy("hb.r.flr.t1");
-        Furnish(1, "hb.r.flr.t1");
-        Open();
+        Start();
+        LANTAVAN.AssetLibrary.AssetLibraryAssistant.BundleCatalogue.Remove("hb.r.flr.t0");
+        StateMachine.LoadNewState(new RestaurantState());
+        Engine.Step(2);
 
         Assert.IsType<LandingState>(StateMachine.State);
     }
@@ -161,14 +162,32 @@ public class RestaurantTests : TestWorld
         Assert.Equal("hb.r.tbl.t0", Held(Chunks[1].middleFloorObject));
         Assert.True(Engine.Find(Ui + "/Editor/Panel") == null);
 
-        Bank.CreditCurrency(Currency.Standard, 120);
-        RestaurantBuilder.Instance.editor.EditItem(ProductList.GetProduct<RestaurantProduct>("hb.r.tbl.fr.t1"), null);
-        Engine.Step();
+        Bank.CreditCurrency(Currency.Standard, 3170);
+        Assert.True(Engine.Tap(Ui + "/Items/hb.r.tbl.fr.t1"));
+        Engine.Step(2);
         Assert.True(Engine.Tap(Ui + "/Editor/Panel/Place"));
         Engine.Step();
-        Assert.Equal(20, Bank.Amount(Currency.Standard));
         Assert.Equal("hb.r.tbl.fr.t1", RestaurantStateAssistant.Load().Tables.Id);
         Assert.Equal("hb.r.tbl.fr.t1", Held(Chunks[1].middleFloorObject));
+
+        // Every other product is placed from its tab too, and is there after a restart.
+        var placed = new[] { "Themes/hb.r.thm.t1", "Floors/hb.r.flr.t1", "Windows/hb.r.wnd.t1", "Lights/hb.r.lgt.t1",
+                             "Foreground/hb.r.fg.t1", "Background/hb.r.bg.t1", "MaitreD/hb.r.prp.md.t1.b" };
+        foreach (string item in placed)
+        {
+            Assert.True(Engine.Tap(Ui + "/Categories/" + item.Split('/')[0]), item);
+            Engine.Step();
+            Assert.True(Engine.Tap(Ui + "/Items/" + item.Split('/')[1]), item);
+            Engine.Step(2);
+            Assert.True(Engine.Tap(Ui + "/Editor/Panel/Place"), item);
+            Engine.Step();
+        }
+        Assert.Equal(20, Bank.Amount(Currency.Standard));
+        Restart();
+        Open();
+        RestaurantChunk c = Chunks[1];
+        Assert.Equal(placed.Select(i => i.Split('/')[1]), new[] { c.shellObject, c.floorObject, c.middleWallObject,
+            c.middleRoofObject, c.frontFloorObject, c.backFloorObject, Chunks[0].maitraDObject }.Select(Held));
     }
 
     [Fact]
