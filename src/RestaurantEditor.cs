@@ -45,6 +45,11 @@ public class RestaurantEditor : MonoBehaviour
         if (_product.IsPurchased())
         {
             RestaurantStateAssistant.Save(_preview);
+            RestaurantCategoryButton shown = RestaurantCategoryButton.GetCurrentlySelected();
+            if (shown != null)
+            {
+                shown.SelectCategory(false);
+            }
         }
         Cancel();
     }

@@ -167,6 +167,7 @@ public class RestaurantTests : TestWorld
         Engine.Step(2);
         Assert.True(Engine.Tap(Ui + "/Editor/Panel/Place"));
         Engine.Step();
+        Assert.Equal("Owned", Engine.Find(Ui + "/Items/hb.r.tbl.fr.t1/Price").GetComponent<Text>().text);
         Assert.Equal("hb.r.tbl.fr.t1", RestaurantStateAssistant.Load().Tables.Id);
         Assert.Equal("hb.r.tbl.fr.t1", Held(Chunks[1].middleFloorObject));
 
