@@ -123,6 +123,13 @@ public class TutorialTests : TestWorld
         }
         Assert.Contains("spatula", TutorialMediator.CheckPointsCleared);
         Assert.Equal(3, GameStateAssistant.GetVirtualGoods(BoosterType.Spatula));
+
+        // The next set's unlock popup describes its booster.
+        Assert.True(Engine.Tap("Popups/BoosterUnlockedPopup(Clone)/Close"));
+        Complete(7);
+        StateMachine.LoadNewState(new MatchState(7));
+        TutorialMediator.CheckForStep(GamePosition.PostGame);
+        Assert.StartsWith("Firework:", Engine.Find("Popups/BoosterUnlockedPopup(Clone)/Description").GetComponent<UnityEngine.UI.Text>().text);
     }
 
     [Theory]
