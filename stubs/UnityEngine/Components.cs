@@ -1,7 +1,6 @@
 // Stand-in for Unity's built-in components that only hold state for the scripts (nothing renders, animates
 // or emits): Animator, Animation, ParticleSystem, renderers, materials, Camera, Screen.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine;
 
@@ -27,8 +26,6 @@ public sealed class Animation : Behaviour
         _end = Engine.Now + clipLength;
         return true;
     }
-    public bool Play(string animation) => Play();
-    public void Stop() => _end = 0;
     void OnEnable()
     {
         if (playAutomatically) Play();
@@ -44,7 +41,6 @@ public sealed class ParticleSystem : Component
     public bool playOnAwake { get; set; } = true;
     public bool isPlaying { get; private set; }
     public void Play(bool withChildren = true) => Each(withChildren, p => p.isPlaying = true);
-    public void Stop(bool withChildren = true) => Each(withChildren, p => p.isPlaying = false);
     void Each(bool children, System.Action<ParticleSystem> a)
     {
         foreach (ParticleSystem p in children ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this }) a(p);
@@ -53,16 +49,9 @@ public sealed class ParticleSystem : Component
 
 public class Renderer : Component
 {
-    public bool enabled { get; set; } = true;
     public string sortingLayerName { get; set; } = "Default";
     public int sortingOrder { get; set; }
     public Material[] sharedMaterials { get; set; } = new Material[0];
-    public Material sharedMaterial
-    {
-        get => sharedMaterials.FirstOrDefault();
-        set => sharedMaterials = new[] { value };
-    }
-    public Material material { get => sharedMaterial ?? (sharedMaterial = new Material((Shader)null)); set => sharedMaterial = value; }
 }
 
 public class MeshRenderer : Renderer { }
@@ -95,7 +84,6 @@ public sealed class Shader : Object
 public sealed class Camera : Behaviour
 {
     public float orthographicSize { get; set; } = 5;
-    public static Camera main => FindObjectOfType<Camera>();
 }
 
 public static class Screen

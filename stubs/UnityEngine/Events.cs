@@ -30,8 +30,6 @@ public class UnityEvent : UnityEventBase
 {
     UnityAction _a;
     public void AddListener(UnityAction call) => _a += call;
-    public void RemoveListener(UnityAction call) => _a -= call;
-    public void RemoveAllListeners() => _a = null;
     public void Invoke()
     {
         Fire();
