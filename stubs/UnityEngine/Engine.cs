@@ -199,7 +199,7 @@ public static class Engine
                 if (msg == 2 && !c._started)
                 {
                     c._started = true;
-                    if (Call(c, 2) is IEnumerator e) StartCo((MonoBehaviour)c, e, "Start");
+                    if (Call(c, 2) is IEnumerator e) StartCo((MonoBehaviour)c, e);
                 }
                 else if (msg > 2 && c._started) Call(c, msg);
             }
@@ -234,7 +234,7 @@ public static class Engine
 
     // ---- coroutines
 
-    internal static Coroutine StartCo(MonoBehaviour m, IEnumerator e, string name)
+    internal static Coroutine StartCo(MonoBehaviour m, IEnumerator e)
     {
         if (e == null) return null;
         if (!Active(m._go))
@@ -242,7 +242,7 @@ public static class Engine
             Debug.LogError("Coroutine couldn't be started because the game object '" + m.name + "' is inactive!");
             return new Coroutine { done = true };
         }
-        var co = new Coroutine { owner = m, root = e, name = name };
+        var co = new Coroutine { owner = m };
         co.stack.Push(e);
         Cos.Add(co);
         Run(co);
@@ -340,7 +340,7 @@ public static class Engine
             if (g.transform._parent == null && !g._kept) Kill(g);
     }
 
-    internal static Object Clone(Object o, Transform parent, Vector3? pos, Quaternion? rot, bool world = false)
+    internal static Object Clone(Object o, Vector3? pos, Quaternion? rot)
     {
         if (!o) throw new ArgumentException("The Object you want to instantiate is null.");
         if (!(o is GameObject) && !(o is Component))
@@ -354,7 +354,6 @@ public static class Engine
         foreach (var p in map)
             if (p.Key is Component) Fields(p.Key, p.Value, map);
         root.name = src.name + "(Clone)";
-        if (parent != null) root.transform.SetParent(parent, world);
         if (pos.HasValue) root.transform.position = pos.Value;
         if (rot.HasValue) root.transform.rotation = rot.Value;
         Live(root);

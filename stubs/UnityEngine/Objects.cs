@@ -27,16 +27,11 @@ public class Object
         var t = (target as GameObject)?.transform ?? (target as Component)?.transform;
         if (t != null) t.root._go._kept = true;
     }
-    public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
-    public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent, null, null);
-    public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-        (T)Engine.Clone(original, parent, null, null, worldPositionStays);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, position, rotation);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Engine.Clone(original, parent, position, rotation);
+    public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null);
+    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
     public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     public static Object FindObjectOfType(Type type) => Engine.Live(type).FirstOrDefault();
     public static T[] FindObjectsOfType<T>() where T : Object => Engine.Live(typeof(T)).Cast<T>().ToArray();
-    public static Object[] FindObjectsOfType(Type type) => Engine.Live(type).ToArray();
 }
 
 public sealed class GameObject : Object
@@ -143,12 +138,9 @@ public class Behaviour : Component
 
 public class MonoBehaviour : Behaviour
 {
-    public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine, null);
+    public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCo(this, routine);
     public Coroutine StartCoroutine(string methodName, object value = null) =>
-        Engine.StartCo(this, Engine.CallNamed(this, methodName, value) as IEnumerator, methodName);
-    public void StopCoroutine(Coroutine routine) => Engine.Stop(this, c => c == routine);
-    public void StopCoroutine(IEnumerator routine) => Engine.Stop(this, c => c.root == routine);
-    public void StopCoroutine(string methodName) => Engine.Stop(this, c => c.name == methodName);
+        Engine.StartCo(this, Engine.CallNamed(this, methodName, value) as IEnumerator);
 }
 
 public class Transform : Component, IEnumerable
@@ -161,7 +153,7 @@ public class Transform : Component, IEnumerable
     public Vector3 localPosition { get => _pos; set => _pos = value; }
     public Quaternion localRotation { get => _rot; set => _rot = value; }
     public Vector3 localScale { get => _scale; set => _scale = value; }
-    public Vector3 localEulerAngles { get => _rot.eulerAngles; set => _rot = Quaternion.Euler(value); }
+    public Vector3 localEulerAngles { set => _rot = Quaternion.Euler(value); }
     public Vector3 lossyScale => _parent == null ? _scale : Vector3.Scale(_parent.lossyScale, _scale);
     public Vector3 position
     {
@@ -173,7 +165,6 @@ public class Transform : Component, IEnumerable
         get => _parent == null ? _rot : _parent.rotation * _rot;
         set => _rot = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
     }
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     static Vector3 Inv(Vector3 s) => new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z);
 
     public Transform parent { get => _parent; set => SetParent(value); }
@@ -253,8 +244,6 @@ public sealed class Coroutine : YieldInstruction
 {
     internal MonoBehaviour owner;
     internal Stack<IEnumerator> stack = new();
-    internal IEnumerator root;
-    internal string name;
     internal object wait;
     internal long frame;
     internal double until;
