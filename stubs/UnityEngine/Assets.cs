@@ -19,7 +19,6 @@ namespace UnityEngine;
 public static class Resources
 {
     internal static string Dir => Path.Combine(AppContext.BaseDirectory, "Resources");
-    public static Object Load(string path) => Load(path, typeof(Object));
     public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
     /// <summary>A view (path.json) as a template GameObject, a TextAsset (path.json/.txt/.bytes), or a blank
     /// placeholder for art (an image file); null when there is no such file.</summary>
@@ -209,10 +208,8 @@ public class TextAsset : Object
 
 public class Sprite : Object
 {
-    public Texture2D texture { get; private set; }
-    public Rect rect { get; private set; }
     public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
-        new Sprite { texture = texture, rect = rect, name = texture?.name };
+        new Sprite { name = texture?.name };
 }
 
 public class Texture : Object
@@ -221,12 +218,11 @@ public class Texture : Object
     public virtual int height { get; set; }
 }
 
-public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+public enum TextureFormat { RGB24 = 3 }
 
 public sealed class Texture2D : Texture
 {
     Texture2D() { }
-    public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
     public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
     {
         this.width = width;
@@ -256,7 +252,6 @@ public sealed class AssetBundle : Object
         Debug.LogError("Unable to open archive file: " + path);
         return null;
     }
-    public static AssetBundle LoadFromMemory(byte[] binary) => LoadFromMemory(binary, "");
     internal static AssetBundle LoadFromMemory(byte[] binary, string name)
     {
         try { return new AssetBundle { _a = JObject.Parse(Encoding.UTF8.GetString(binary)), name = name }; }
@@ -264,7 +259,6 @@ public sealed class AssetBundle : Object
     }
 
     public string[] GetAllAssetNames() => _a.Properties().Select(p => p.Name.ToLowerInvariant()).ToArray();
-    public bool Contains(string name) => Key(name) != null;
     string Key(string name) => _a.Properties().Select(p => p.Name).FirstOrDefault(k => string.Equals(k, name, StringComparison.OrdinalIgnoreCase)
         || string.Equals(Path.GetFileNameWithoutExtension(k), name, StringComparison.OrdinalIgnoreCase));
     public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
@@ -294,7 +288,7 @@ public sealed class AssetBundle : Object
 
 /// <summary>Reads file:// addresses (done on the next frame) and http(s) on this machine (127.0.0.1/localhost,
 /// waited for on the next frame); other hosts are unreachable here.</summary>
-public sealed class WWW : CustomYieldInstruction, IDisposable
+public sealed class WWW : CustomYieldInstruction
 {
     static HttpClient _http;
     readonly long _frame = Engine.Frame;
@@ -330,10 +324,8 @@ public sealed class WWW : CustomYieldInstruction, IDisposable
     public float progress => isDone ? 1 : 0;
     public string error { get { Poll(); return _done ? _error : null; } }
     public byte[] bytes { get { Poll(); return _bytes ?? new byte[0]; } }
-    public string text => Encoding.UTF8.GetString(bytes);
     public AssetBundle assetBundle => _bundle ?? (_bundle = isDone && _bytes != null ? AssetBundle.LoadFromMemory(_bytes, Path.GetFileName(new Uri(url).LocalPath)) : null);
     public override bool keepWaiting => !isDone;
-    public void Dispose() { }
 }
 
 /// <summary>Kept in persistentDataPath/PlayerPrefs.json, written on each change.</summary>
@@ -345,9 +337,7 @@ public static class PlayerPrefs
     internal static void Reset() => _p = null;
     static JToken Get(string key, JTokenType t) => P[key] is JValue v && v.Type == t ? v : null;
     public static int GetInt(string key, int defaultValue = 0) => (int?)Get(key, JTokenType.Integer) ?? defaultValue;
-    public static string GetString(string key, string defaultValue = "") => (string)Get(key, JTokenType.String) ?? defaultValue;
     public static void SetInt(string key, int value) => Put(key, value);
-    public static void SetString(string key, string value) => Put(key, value);
     static void Put(string key, JToken value)
     {
         P[key] = value;

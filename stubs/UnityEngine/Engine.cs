@@ -455,7 +455,7 @@ public static class Time
     public static float deltaTime => Engine.FrameTime;
 }
 
-public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32 }
+public enum KeyCode { Escape = 27 }
 
 public static class Input
 {

@@ -45,7 +45,6 @@ public class Slider : Selectable
 
 public class ScrollRect : UIBehaviour
 {
-    public RectTransform content { get; set; }
     public Vector2 normalizedPosition { get; set; }
     public float verticalNormalizedPosition
     {
