@@ -17,21 +17,10 @@ namespace Facebook
             get { return _userId != null; }
         }
 
-        public static string UserId
-        {
-            get { return _userId; }
-        }
-
         public static void LogIn(string userId, List<string> friendIds)
         {
             _userId = userId;
             _friendIds = new List<string>(friendIds);
-        }
-
-        public static void LogOut()
-        {
-            _userId = null;
-            _friendIds.Clear();
         }
 
         /// <summary>The logged-in user's friends' ids; fails when nobody is logged in.</summary>
