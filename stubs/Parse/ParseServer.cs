@@ -42,9 +42,6 @@ public static class ParseServer
 
     static Dictionary<string, Func<JObject, JToken>> Functions => _functions ??= new() { { "FetchAnnouncement", FetchAnnouncement } };
 
-    /// <summary>Registers a cloud function: it takes the call's parameters and answers a JSON value.</summary>
-    public static void Define(string name, Func<JObject, JToken> function) => Functions[name] = function;
-
     internal static Task<T> Answer<T>(Func<T> request)
     {
         var source = new TaskCompletionSource<T>();

@@ -84,13 +84,8 @@ public class ServerTests : TestWorld
     }
 
     [Fact]
-    public void CloudFunctionsAnswerOrFail()
+    public void AnUnknownCloudFunctionFails()
     {
-        ParseServer.Define("Double", p => (int)p["n"] * 2);
-        ServerResult<int> doubled = null;
-        ApiAssistant.CloudFunc<int>("Double", new Dictionary<string, object> { { "n", 21 } }, r => doubled = r);
-        Assert.Equal(42, doubled.payload);
-
         ServerResult missing = null;
         ApiAssistant.CloudFunc("Missing", new Dictionary<string, object>(), r => missing = r);
         Assert.False(missing.isSuccessful);
