@@ -122,7 +122,7 @@ public class TutorialTests : TestWorld
             TutorialMediator.CheckForStep(GamePosition.PostGame);
         }
         Assert.Contains("spatula", TutorialMediator.CheckPointsCleared);
-        Assert.Equal(3, GameStateAssistant.GetVirtualGoods(BoosterType.Spatula));
+        Assert.Equal(3, GameStateAssistant.State.Boosters[(int)BoosterType.Spatula]);
 
         // The next set's unlock popup describes its booster.
         Assert.True(Engine.Tap("Popups/BoosterUnlockedPopup(Clone)/Close"));

@@ -33,11 +33,6 @@ namespace LANTAVAN.Server
             get { return State.Scores; }
         }
 
-        public static int GetVirtualGoods(BoosterType booster)
-        {
-            return (int) booster < State.Boosters.Count ? State.Boosters[(int) booster] : 0;
-        }
-
         /// <summary>Adds amount (negative to spend) to the booster's count and saves.</summary>
         public static void UpdateVirtualGoods(BoosterType booster, int amount)
         {
