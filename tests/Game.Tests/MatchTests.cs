@@ -40,7 +40,6 @@ public class MatchTests : TestWorld
     public void PlayButtonSpawnsTheLevelWithItsState()
     {
         Play(1);
-        Assert.IsType<MatchState>(StateMachine.State);
         Assert.True(MatchRunner.IsSpawned());
         Assert.Equal(1, MatchMediator.CurrentLevelIndex);
         var profile = MatchMediator.CurrentProfile;

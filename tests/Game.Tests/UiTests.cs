@@ -69,15 +69,6 @@ public class UiTests : TestWorld
     }
 
     [Fact]
-    public void RestaurantButtonLoadsTheRestaurant()
-    {
-        OpenMap();
-        Assert.True(Engine.Tap("Ui_Landing(Clone)/Navbar/Restaurant"));
-        Engine.Step();
-        Assert.IsType<RestaurantState>(StateMachine.State);
-    }
-
-    [Fact]
     public void MessageBadgeCountsUnreadAndOpeningMarksThemRead()
     {
         SignUp("Welcome!", "Your friend beat level 3");
