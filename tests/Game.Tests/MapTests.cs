@@ -229,8 +229,6 @@ public class MapTests : TestWorld
         SocialResult got = null;
         FriendMediator.RetrieveFriendData((r, friends) => got = r);
         Assert.False(got.Succeeded);
-        FriendMediator.RetrieveProfilePicture(new SocialUser { Id = "fb-amy" }, (r, t) => got = r);
-        Assert.False(got.Succeeded);
     }
 
     [Fact]

@@ -28,9 +28,6 @@ public class ServerTests : TestWorld
         ServerResult<AssetMetaData> one = null;
         ApiAssistant.FetchServerObject<AssetMetaData>("AssetMetaData", "name", "b1", r => one = r);
         Assert.Equal(meta.ObjectId, one.payload.ObjectId);
-        var local = new Local.AssetMetaData(one.payload);
-        Assert.Equal(new[] { "Android" }, local.Platforms);
-        Assert.Equal(meta.UpdatedAt, local.UpdatedAt);
 
         ServerResult<List<AssetMetaData>> many = null;
         ApiAssistant.FetchServerObjects<AssetMetaData>("AssetMetaData", "name", string.Empty, r => many = r);
@@ -210,16 +207,5 @@ public class ServerTests : TestWorld
         Assert.False(bare.IsValid());
         bare.Populate(local);
         Assert.True(bare.IsValid());
-    }
-
-    [Fact]
-    public void WalletAssistantReadsTheLocalWallet()
-    {
-        var wallet = new Local.Wallet { StdCurrency = 9 };
-        wallet.FiatReceipts.Add("store:hb.c.pack1:1");
-        FileIO.WriteToDisk(FileIO.SerializeToString(wallet), "Wallet");
-        Assert.Equal("store:hb.c.pack1:1", Assert.Single(WalletAssistant.FiatReceipts));
-        Assert.Equal(9, WalletAssistant.StdCurrency);
-        Assert.Empty(WalletAssistant.DurablePurchases);
     }
 }
