@@ -110,12 +110,12 @@ public class AnalyticsTests : TestWorld
     [Fact]
     public void DemoScreenInitialisesValidatesAndReadsTheDeepLink()
     {
-        Program.Main(new[] { "--component", "AppsFlyerDemo", "--url", "app://open?message=Hello%20chef", "--seconds", "1",
+        Program.Main(new[] { "--component", "AppsFlyerDemo", "--url", "app://open?message=Hello%20world", "--seconds", "1",
             "--tap", "Init Services@0.2", "--tap", "Validate Receipt@0.4", "--tap", "heck Deeplink@0.6" });
         Assert.Contains("GUI label: 0/12", Engine.Describe());
         Assert.Contains(AppsFlyer.Sent, l => l.StartsWith("Start YOUR_APPSFLYER_DEV_KEY ") && l.EndsWith(" YOUR_GOOGLE_API_KEY firstLaunch=True"));
         Assert.Contains("Invalid error: ", Engine.LogLines);
-        Assert.Contains("Hello chef", Engine.LogLines);
+        Assert.Contains("Hello world", Engine.LogLines);
 
         var answers = new System.Collections.Generic.List<PurchaseIntegrity>();
         ReceiptValidation.ReceiptValidator.Valid = true;
