@@ -1,4 +1,4 @@
 namespace Mediators.Tutorial
 {
-    public delegate bool IsReady();
+	public delegate bool IsReady();
 }

@@ -1,7 +1,7 @@
 namespace Mediators.Tutorial
 {
-    public enum ScreenPos
-    {
-        BottomCenter,
-    }
+	public enum ScreenPos
+	{
+		BottomCenter,
+	}
 }
