@@ -19,22 +19,85 @@ public class AppsFlyerWrapper : IAnalytic
         AppsFlyer.Start(key, secondaryKey, extraKey, firstPlay);
     }
 
-    public void FireIndicator(string id) { AppsFlyer.TrackEvent(id); }
-    public void SetBirthYear(int year) { AppsFlyer.SetUserData("birthYear", year); }
-    public void SetGender(bool isMale) { AppsFlyer.SetUserData("gender", isMale ? "male" : "female"); }
-    public void SetCurrencyCode(string currencyCode) { AppsFlyer.SetUserData("currencyCode", currencyCode); }
-    public void AddUserId(string id) { AppsFlyer.SetUserData("customerUserId", id); }
-    public void FireEvent(string id) { AppsFlyer.TrackEvent(id); }
-    public void FireEvent(string id, float value) { AppsFlyer.TrackEvent(id, "value", value); }
-    public void FireEvent(string id, string value) { AppsFlyer.TrackEvent(id, "value", value); }
-    public void FireDiscreteEvent(string id, int value) { AppsFlyer.TrackEvent(id, "value", value); }
-    public void FireLevelComplete(int level, int score) { AppsFlyer.TrackEvent("LevelComplete", "level", level, "score", score); }
-    public void FireLevelFailed(int level) { AppsFlyer.TrackEvent("LevelFailed", "level", level); }
-    public void FireLevelStart(int level) { AppsFlyer.TrackEvent("LevelStart", "level", level); }
-    public void FireLevelReplayed(int level, int score) { AppsFlyer.TrackEvent("LevelReplayed", "level", level, "score", score); }
-    public void FireTuteStepComplete(int step) { AppsFlyer.TrackEvent("TutorialStepComplete", "step", step); }
-    public void FireTuteStepStart(int step) { AppsFlyer.TrackEvent("TutorialStepStart", "step", step); }
-    public void FireTutorialComplete(bool success) { AppsFlyer.TrackEvent("TutorialComplete", "success", success); }
+    public void FireIndicator(string id)
+    {
+        AppsFlyer.TrackEvent(id);
+    }
+
+    public void SetBirthYear(int year)
+    {
+        AppsFlyer.SetUserData("birthYear", year);
+    }
+
+    public void SetGender(bool isMale)
+    {
+        AppsFlyer.SetUserData("gender", isMale ? "male" : "female");
+    }
+
+    public void SetCurrencyCode(string currencyCode)
+    {
+        AppsFlyer.SetUserData("currencyCode", currencyCode);
+    }
+
+    public void AddUserId(string id)
+    {
+        AppsFlyer.SetUserData("customerUserId", id);
+    }
+
+    public void FireEvent(string id)
+    {
+        AppsFlyer.TrackEvent(id);
+    }
+
+    public void FireEvent(string id, float value)
+    {
+        AppsFlyer.TrackEvent(id, "value", value);
+    }
+
+    public void FireEvent(string id, string value)
+    {
+        AppsFlyer.TrackEvent(id, "value", value);
+    }
+
+    public void FireDiscreteEvent(string id, int value)
+    {
+        AppsFlyer.TrackEvent(id, "value", value);
+    }
+
+    public void FireLevelComplete(int level, int score)
+    {
+        AppsFlyer.TrackEvent("LevelComplete", "level", level, "score", score);
+    }
+
+    public void FireLevelFailed(int level)
+    {
+        AppsFlyer.TrackEvent("LevelFailed", "level", level);
+    }
+
+    public void FireLevelStart(int level)
+    {
+        AppsFlyer.TrackEvent("LevelStart", "level", level);
+    }
+
+    public void FireLevelReplayed(int level, int score)
+    {
+        AppsFlyer.TrackEvent("LevelReplayed", "level", level, "score", score);
+    }
+
+    public void FireTuteStepComplete(int step)
+    {
+        AppsFlyer.TrackEvent("TutorialStepComplete", "step", step);
+    }
+
+    public void FireTuteStepStart(int step)
+    {
+        AppsFlyer.TrackEvent("TutorialStepStart", "step", step);
+    }
+
+    public void FireTutorialComplete(bool success)
+    {
+        AppsFlyer.TrackEvent("TutorialComplete", "success", success);
+    }
 
     public void FirePurchaseEvent(string product, string currencyCode, string receipt, string signature, string cost, string source, bool valid)
     {
@@ -51,9 +114,28 @@ public class AppsFlyerWrapper : IAnalytic
         AppsFlyer.TrackEvent("ReceivedCurrency", "currency", type, "amount", amount, "product", product, "type", productType);
     }
 
-    public void FireAchievementUnlocked(string id) { AppsFlyer.TrackEvent("AchievementUnlocked", "id", id); }
-    public void FireSocialLogin(string network, string source) { AppsFlyer.TrackEvent("Login", "network", network, "source", source); }
-    public void FireSocialRequest(string shareId, string source) { AppsFlyer.TrackEvent("Share", "id", shareId, "source", source); }
-    public void FireSocialInvite(string source) { AppsFlyer.TrackEvent("Invite", "source", source); }
-    public void FireOpenedFromPush(string pushId) { AppsFlyer.TrackEvent("OpenedFromPush", "push", pushId); }
+    public void FireAchievementUnlocked(string id)
+    {
+        AppsFlyer.TrackEvent("AchievementUnlocked", "id", id);
+    }
+
+    public void FireSocialLogin(string network, string source)
+    {
+        AppsFlyer.TrackEvent("Login", "network", network, "source", source);
+    }
+
+    public void FireSocialRequest(string shareId, string source)
+    {
+        AppsFlyer.TrackEvent("Share", "id", shareId, "source", source);
+    }
+
+    public void FireSocialInvite(string source)
+    {
+        AppsFlyer.TrackEvent("Invite", "source", source);
+    }
+
+    public void FireOpenedFromPush(string pushId)
+    {
+        AppsFlyer.TrackEvent("OpenedFromPush", "push", pushId);
+    }
 }
