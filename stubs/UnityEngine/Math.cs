@@ -9,7 +9,6 @@ public struct Vector2
 {
     public float x, y;
     public Vector2(float x, float y) { this.x = x; this.y = y; }
-    public float magnitude => (float)Math.Sqrt(x * x + y * y);
     public override bool Equals(object o) => o is Vector2 v && x == v.x && y == v.y;
     public override int GetHashCode() => (x, y).GetHashCode();
     public override string ToString() => $"({x:F1}, {y:F1})";
