@@ -63,7 +63,6 @@ public sealed class GameObject : Object
 
     public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
     public Component GetComponent(Type type) => _comps.FirstOrDefault(type.IsInstanceOfType);
-    public T[] GetComponents<T>() => _comps.Where(c => c is T).Cast<T>().ToArray();
     public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
     public T[] GetComponentsInChildren<T>(bool includeInactive = false)
     {
@@ -119,9 +118,6 @@ public class Component : Object
     public Transform transform => _go.transform;
     public override string name { get => _go?.name; set => _go.name = value; }
     public T GetComponent<T>() => _go.GetComponent<T>();
-    public Component GetComponent(Type type) => _go.GetComponent(type);
-    public T[] GetComponents<T>() => _go.GetComponents<T>();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => _go.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _go.GetComponentsInChildren<T>(includeInactive);
 }
 
