@@ -86,6 +86,31 @@ public class AssetLibraryTests : TestWorld
     }
 
     [Fact]
+    public void Initialize_FetchesAFailedUpdateAgainOnTheNextStart()
+    {
+        Bundle(Streaming, "old", "crate");
+        Bundle(Streaming, "res", "postcard");
+        Serve("old", updatedAt: "2016-09-01T00:00:00Z");
+        Serve("res", updatedAt: "2016-09-01T00:00:00Z");
+        Serve("fresh");
+        File.Delete(Path.Combine(Files, "Standalone", "old.unity3d"));
+        File.Delete(Path.Combine(Files, "Standalone", "res.unity3d"));
+        AssetLibraryAssistant.ResourceBundleCatalogue["res"] = new List<string>();
+        Start();
+        Assert.Contains(Engine.LogLines, l => l.Contains("Error loading asset bundle: old"));
+        Assert.Contains(Engine.LogLines, l => l.Contains("Error loading asset bundle: res"));
+
+        Restart();
+        Serve("old", updatedAt: "2016-09-01T00:00:00Z");
+        Serve("res", updatedAt: "2016-09-01T00:00:00Z");
+        AssetLibraryAssistant.ResourceBundleCatalogue["res"] = new List<string>();
+        Start();
+
+        Assert.True(Downloaded("old") && Downloaded("res"));
+        Assert.DoesNotContain(Engine.LogLines, l => l.Contains("Downloaded Asset bundle = fresh"));
+    }
+
+    [Fact]
     public void Initialize_Offline_CachesLocalBundlesOnlyAndWarns()
     {
         Bundle(Streaming, "local", "crate");
@@ -130,10 +155,11 @@ public class AssetLibraryTests : TestWorld
     }
 
     [Fact]
-    public void Download_FetchesTheQueueAndDropsBadNamesAndFailedBundlesWithTheirErrors()
+    public void Download_FetchesTheQueueDropsBadNamesAndKeepsFailedBundlesQueued()
     {
         Serve("extra");
-        var queue = new[] { "../evil", "gone", "extra" }.Select(n => new { Name = n, Platforms = new[] { "Standalone" } });
+        File.WriteAllText(Path.Combine(Files, "Standalone", "broken.unity3d"), "not a bundle");
+        var queue = new[] { "../evil", "gone", "broken", "extra" }.Select(n => new { Name = n, Platforms = new[] { "Standalone" } });
         FileIO.WriteToDisk(JsonConvert.SerializeObject(queue), "AssetDownloadQueue");
         Start(online: false);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -143,9 +169,11 @@ public class AssetLibraryTests : TestWorld
         Engine.Run(2);
 
         Assert.True(downloaded);
+        Assert.False(AssetLibraryAssistant.IsDownloading);
         Assert.True(Downloaded("extra"));
         Assert.Contains(Engine.LogLines, l => l.Contains("Invalid asset bundle name: ../evil"));
         Assert.Contains(Engine.LogLines, l => l.Contains("Error loading asset bundle: gone"));
-        Assert.Equal(0, AssetLibraryAssistant.AssetDownloadQueueCount);
+        Assert.Contains(Engine.LogLines, l => l.Contains("Error loading asset bundle: broken"));
+        Assert.Equal(2, AssetLibraryAssistant.AssetDownloadQueueCount);
     }
 }

@@ -169,16 +169,7 @@ namespace LANTAVAN.AssetLibrary
                     }
                     else
                     {
-                        var resourceDownloads = ResourceBundlesDownloaded;
-
-                        if (!resourceDownloads.ContainsKey(metaData.Name))
-                            resourceDownloads.Add(metaData.Name, DateTime.UtcNow);
-                        else
-                            resourceDownloads[metaData.Name] = DateTime.UtcNow;
-
                         bundlesToDownload.Add(metaData);
-
-                        ResourceBundlesDownloaded = resourceDownloads;
                     }
                     continue;
                 }
@@ -295,6 +286,8 @@ namespace LANTAVAN.AssetLibrary
             overallProgress = 0;
             completedSegments = 0;
             List<KeyValuePair<string, string[]>> bundleContents = new List<KeyValuePair<string, string[]>>();
+            // Failed bundles stay queued, so a later check or download fetches them again.
+            List<AssetMetaData> failedDownloads = new List<AssetMetaData>();
 
             while (AssetDownloadQueue.Count > 0)
             {
@@ -319,9 +312,10 @@ namespace LANTAVAN.AssetLibrary
 
                 segmentProgress = 1f;
 
-                if (www.error != null)
+                if (www.error != null || www.assetBundle == null)
                 {
                     Debug.LogError(string.Concat("Bundle Download Exception : Error loading asset bundle: ", AssetDownloadQueue[0].Name, " - Error: ", www.error));
+                    failedDownloads.Add(AssetDownloadQueue[0]);
                     AssetDownloadQueue.RemoveAt(0);
                 }
                 else
@@ -337,6 +331,18 @@ namespace LANTAVAN.AssetLibrary
                     // Save to disk
                     FileIO.WriteToDisk(www.bytes, AssetDownloadQueue[0].Name + ".unity3d");
 
+                    if (AssetLibraryAssistant.ResourceBundleCatalogue.ContainsKey(AssetDownloadQueue[0].Name))
+                    {
+                        var resourceDownloads = ResourceBundlesDownloaded;
+
+                        if (!resourceDownloads.ContainsKey(AssetDownloadQueue[0].Name))
+                            resourceDownloads.Add(AssetDownloadQueue[0].Name, DateTime.UtcNow);
+                        else
+                            resourceDownloads[AssetDownloadQueue[0].Name] = DateTime.UtcNow;
+
+                        ResourceBundlesDownloaded = resourceDownloads;
+                    }
+
                     List<AssetMetaData> assetDownloadList = AssetDownloadQueue;
                     assetDownloadList.RemoveAt(0);
                     AssetDownloadQueue = assetDownloadList;
@@ -348,6 +354,8 @@ namespace LANTAVAN.AssetLibrary
                     yield return null;
                 }
             }
+
+            AssetDownloadQueue = failedDownloads;
 
             for (int i = 0; i < bundleContents.Count; i++)
                 AssetLibraryAssistant.RecordAssetBundle(bundleContents[i]);

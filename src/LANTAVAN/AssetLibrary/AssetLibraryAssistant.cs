@@ -166,7 +166,7 @@ namespace LANTAVAN.AssetLibrary
         {
             get
             {
-                return _nonDownloadedBundles ?? (_nonDownloadedBundles = new List<AssetMetaData>());
+                return _nonDownloadedBundles ?? (_nonDownloadedBundles = RetrieveFile<List<AssetMetaData>>("NonDownloadedBundles", new List<AssetMetaData>()));
             }
             set
             {
@@ -263,6 +263,11 @@ namespace LANTAVAN.AssetLibrary
                             callback();
                     }
                 }
+            }
+            else
+            {
+                if (callback != null)
+                    callback();
             }
         }
         #endregion
