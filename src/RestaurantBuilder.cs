@@ -284,6 +284,10 @@ public class RestaurantBuilder : MonoBehaviour
                                    this.restaurant[i].shellSpawn, this.restaurant[i].shellObject);
             }
         }
+        else
+        {
+            return;
+        }
         if (themeProduct.Id.Contains(".t3"))
         {
             RestaurantThemeProduct into = restState.Theme as RestaurantThemeProduct;
@@ -431,6 +435,10 @@ public class RestaurantBuilder : MonoBehaviour
         }
 
         RestaurantLightProduct lighting = restState.Lights as RestaurantLightProduct;
+        if (lighting == null)
+        {
+            return;
+        }
         var lightningColour = lighting.lightColor;
         var ambientColour = lighting.ambientColor;
 
@@ -668,10 +676,8 @@ public class RestaurantBuilder : MonoBehaviour
             this.GetRestaurantControl();
         }
 
-        // The coroutine runs until its first yield within this call, so loading is already showing
-        // when the editor opens.
+        // The coroutine shows loading, then opens the editor a frame later.
         this.StartCoroutine(this.ToggleLoadingSceen(true, product, button));
-        this.editor.EditItem(product, button);
     }
 
     private void EditItem(RestaurantProduct product, RestaurantItemButton button)

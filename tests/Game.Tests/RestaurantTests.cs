@@ -150,11 +150,13 @@ public class RestaurantTests : TestWorld
         Assert.True(Engine.Tap(Ui + "/Categories/Tables"));
         Engine.Step();
         Assert.True(Engine.Tap(Ui + "/Items/hb.r.tbl.fr.t1"));
+        // Loading shows for a frame before the item is previewed.
         Assert.True(Engine.Find(Ui + "/Loading") != null);
-        Assert.Equal("French Tables", Engine.Find(Ui + "/Editor/Panel/Name").GetComponent<Text>().text);
-        Assert.Equal("hb.r.tbl.fr.t1", Held(Chunks[1].middleFloorObject));
+        Assert.Equal("hb.r.tbl.t0", Held(Chunks[1].middleFloorObject));
         Engine.Step(2);
         Assert.True(Engine.Find(Ui + "/Loading") == null);
+        Assert.Equal("French Tables", Engine.Find(Ui + "/Editor/Panel/Name").GetComponent<Text>().text);
+        Assert.Equal("hb.r.tbl.fr.t1", Held(Chunks[1].middleFloorObject));
 
         // Not affordable: nothing is bought and the saved restaurant comes back.
         Assert.True(Engine.Tap(Ui + "/Editor/Panel/Place"));
