@@ -30,7 +30,7 @@ public class ScoreBar : UnityEngine.MonoBehaviour
 		target = SessionAssistant.main.score;
 		current = Mathf.CeilToInt (Mathf.MoveTowards (current, target, Time.deltaTime * (target - current) / 2));
 		// The third-star score fills the bar, which needs it above zero. 1500 of 3000 gives 0.5.
-		slider.value = target / max;
+		slider.value = current / max;
 	}
 
 	private void Reconfigure ()

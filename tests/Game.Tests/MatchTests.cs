@@ -81,7 +81,7 @@ public class MatchTests : TestWorld
         Engine.Step();
         var shown = int.Parse(Hud<Text>("Score").text);
         Assert.InRange(shown, 1, profile.thirdStarScore / 2 - 1);
-        Assert.Equal(0.5f, Hud<Slider>("ScoreBar").value, 3);
+        Assert.InRange(Hud<Slider>("ScoreBar").value, 0.001f, 0.1f); // eases towards 0.5
         Engine.Run(2);
         Assert.Equal((profile.thirdStarScore / 2).ToString(), Hud<Text>("Score").text);
         Assert.True(Hud<ScoreStar>("Star1").starAnimator.GetBool("On"));
@@ -94,6 +94,7 @@ public class MatchTests : TestWorld
         Assert.Equal(1, Plays("Game_OneStar"));
         Assert.Equal(1, Plays("Game_TwoStar"));
         Assert.Equal(1, Plays("Game_ThreeStar"));
+        Engine.Run(10);
         Assert.Equal(1f, Hud<Slider>("ScoreBar").value, 3);
     }
 
