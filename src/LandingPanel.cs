@@ -80,7 +80,7 @@ public class LandingPanel : MonoBehaviour
         }
 
         // Play incremental stamp effect
-        else if (_panelStars > lastStarCount && lastStarCount > 0)
+        else if (_panelStars > lastStarCount && lastStarCount >= 0)
         {
             StartCoroutine(StampMapUpdated(lastStarCount));
         }
