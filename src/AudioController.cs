@@ -32,7 +32,7 @@ public class AudioController : MonoBehaviour
 		_clips = package == null ? new List<string> () : JsonConvert.DeserializeObject<List<string>> (package.text);
 	}
 
-	public void PlaySound (string soundName, float volume = 1f, bool loop = false, float pitchVariance = 0.1f, float delay = 0f, float pitch = 1f, bool flag1 = false, bool flag2 = false, float extra = 0.2f)
+	public void PlaySound (string soundName, float volume = 1f, bool loop = false, float pitchVariance = 0.1f, float delay = 0f, float pitch = 1f)
 	{
 		if (!_clips.Contains (soundName)) {
 			Debug.LogWarning ("AudioController - no clip " + soundName);

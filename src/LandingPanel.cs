@@ -133,7 +133,7 @@ public class LandingPanel : MonoBehaviour
         yield return new WaitForSeconds(_stampFallWait);
 
         SetStampState(_panelStars);
-        AudioController.Instance.PlaySound("stamp", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+        AudioController.Instance.PlaySound("stamp");
         _stampBurst.gameObject.SetActive(true);
         _stampBurst.Play(true);
 
@@ -162,7 +162,7 @@ public class LandingPanel : MonoBehaviour
         yield return new WaitForSeconds(_stampFallWait);
 
         SetStampState(_panelStars);
-        AudioController.Instance.PlaySound("stamp", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+        AudioController.Instance.PlaySound("stamp");
         _stampBurst.gameObject.SetActive(true);
         _stampBurst.Play(true);
 
@@ -175,19 +175,19 @@ public class LandingPanel : MonoBehaviour
 
         if (stars >= 1)
         {
-            AudioController.Instance.PlaySound("GameStar_1", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+            AudioController.Instance.PlaySound("GameStar_1");
         }
 
         if (stars >= 2)
         {
             yield return new WaitForSeconds(_stampStarSoundWait);
-            AudioController.Instance.PlaySound("GameStar_2", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+            AudioController.Instance.PlaySound("GameStar_2");
         }
 
         if (stars >= 3)
         {
             yield return new WaitForSeconds(_stampStarSoundWait);
-            AudioController.Instance.PlaySound("GameStar_3", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+            AudioController.Instance.PlaySound("GameStar_3");
         }
     }
 

@@ -27,7 +27,7 @@ public class LandingPlane : MonoBehaviour
         normaliser = CreateNormaliseCurve(0);
         StartCoroutine(Fly());
 
-        AudioController.Instance.PlaySound("Plane", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+        AudioController.Instance.PlaySound("Plane");
     }
 
     IEnumerator Fly()

@@ -48,7 +48,7 @@ namespace Mediators.Tutorial
 					n.PlayFirstFlyIn();
 				}
 
-				AudioController.Instance.PlaySound("FirstTimeSquareUnlocks", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+				AudioController.Instance.PlaySound("FirstTimeSquareUnlocks");
 			});
 		};
 		#endregion

@@ -185,7 +185,7 @@ namespace UserInterface.States
         {
             yield return new WaitForSeconds(_stampWaitTime);
 
-            AudioController.Instance.PlaySound("FirstTimeSquareUnlocks", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+            AudioController.Instance.PlaySound("FirstTimeSquareUnlocks");
 
             _pulseObj = Instantiate(_pulse);
             _pulseObj.transform.SetParent(transform, false);
@@ -244,24 +244,24 @@ namespace UserInterface.States
         {
             yield return new WaitForSeconds(0.13f);
 
-            AudioController.Instance.PlaySound("stamp", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+            AudioController.Instance.PlaySound("stamp");
 
             if (stars >= 1)
             {
                 yield return new WaitForSeconds(0.2f);
-                AudioController.Instance.PlaySound("Game_OneStar", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+                AudioController.Instance.PlaySound("Game_OneStar");
             }
 
             if (stars >= 2)
             {
                 yield return new WaitForSeconds(0.2f);
-                AudioController.Instance.PlaySound("Game_TwoStar", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+                AudioController.Instance.PlaySound("Game_TwoStar");
             }
 
             if (stars >= 3)
             {
                 yield return new WaitForSeconds(0.2f);
-                AudioController.Instance.PlaySound("Game_ThreeStar", 1f, false, 0.1f, 0f, 1f, false, false, 0.2f);
+                AudioController.Instance.PlaySound("Game_ThreeStar");
             }
         }
     }
