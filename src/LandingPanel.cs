@@ -68,7 +68,7 @@ public class LandingPanel : MonoBehaviour
 
         // Chapter index of the last fully completed chapter. For example, 65 completed levels
         // gives 65 / 30 - 1 = 1.
-        int furthestRegion = ProgressionMediator.GetCompletedLevels() / 30;
+        int furthestRegion = ProgressionMediator.GetCompletedLevels() / ProgressionMediator.LevelsPerChapter;
         furthestRegion -= 1;
 
         int lastStarCount = GetLastStarCount(regionId);
@@ -119,7 +119,7 @@ public class LandingPanel : MonoBehaviour
     {
         // Turns a global level index into the button index within this chapter. For example, level
         // 44 in chapter 1 becomes button 14.
-        level -= _regionId * 30;
+        level -= _regionId * ProgressionMediator.LevelsPerChapter;
         _levelButtons[level].OverlayFriend(friend);
     }
 
@@ -211,7 +211,7 @@ public class LandingPanel : MonoBehaviour
 
     private int GetPanelStars()
     {
-        int levelsCompleted = (_regionId + 1) * 30;
+        int levelsCompleted = (_regionId + 1) * ProgressionMediator.LevelsPerChapter;
 
         List<int> stars = GameStateAssistant.Stars;
 
@@ -220,8 +220,8 @@ public class LandingPanel : MonoBehaviour
 
         int total = 0;
 
-        int levelCheckIndex = _regionId * 30;
-        int levelCheckCount = levelCheckIndex + 30;
+        int levelCheckIndex = _regionId * ProgressionMediator.LevelsPerChapter;
+        int levelCheckCount = levelCheckIndex + ProgressionMediator.LevelsPerChapter;
 
         for (int i = levelCheckIndex; i < levelCheckCount; i++)
         {
@@ -240,13 +240,13 @@ public class LandingPanel : MonoBehaviour
         if (_levelButtonBase == null) { return; }
 
         // The button already in the panel is reused as button 0, and 29 copies are added after it.
-        _levelButtons = new LevelButton[30];
+        _levelButtons = new LevelButton[ProgressionMediator.LevelsPerChapter];
 
         // Keeps button 0 after any other children of the parent, so the copies follow it in order.
         _levelButtonBase.transform.SetAsLastSibling();
         _levelButtons[0] = _levelButtonBase.GetComponent<LevelButton>();
 
-        for (int i = 1; i < 30; ++i)
+        for (int i = 1; i < ProgressionMediator.LevelsPerChapter; ++i)
         {
             GameObject newButton = Instantiate(_levelButtonBase);
             newButton.transform.SetParent(_levelButtonBase.transform.parent, false);
@@ -258,7 +258,7 @@ public class LandingPanel : MonoBehaviour
         for (int i = 0; i < _levelButtons.Length; ++i)
         {
             _levelButtons[i].SetPanel(this);
-            _levelButtons[i].Init(i + (_regionId * 30));
+            _levelButtons[i].Init(i + (_regionId * ProgressionMediator.LevelsPerChapter));
         }
     }
 

@@ -492,7 +492,7 @@ public class RestaurantBuilder : MonoBehaviour
             {
                 // One category per 30 completed levels; 65 levels gives category 2. If that
                 // library is missing, category 0 is used.
-                int categoryId = Mathf.FloorToInt(Mediators.ProgressionMediator.GetCompletedLevels() / 30);
+                int categoryId = Mathf.FloorToInt(Mediators.ProgressionMediator.GetCompletedLevels() / Mediators.ProgressionMediator.LevelsPerChapter);
                 if (!LANTAVAN.AssetLibrary.AssetLibraryAssistant.AssetExists(
                         ("Food_Information_" + categoryId)))
                 {

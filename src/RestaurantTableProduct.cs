@@ -23,7 +23,7 @@ public class RestaurantTableProduct : RestaurantProduct
         int food = RestaurantBuilder.Instance.ReturnTableSettingId(index);
         if (food >= 0)
         {
-            string library = "Food_Information_" + Mediators.ProgressionMediator.GetCompletedLevels() / 30;
+            string library = "Food_Information_" + Mediators.ProgressionMediator.GetCompletedLevels() / Mediators.ProgressionMediator.LevelsPerChapter;
             if (!AssetLibraryAssistant.AssetExists(library))
             {
                 library = "Food_Information_0";

@@ -100,7 +100,7 @@ namespace UserInterface.States
                     // their furthest level index. With 30 levels per chapter, 45 scores gives
                     // level 44 and panel 1.
                     count -= 1;
-                    int index = count / 30;
+                    int index = count / ProgressionMediator.LevelsPerChapter;
 
                     // Friends beyond the unlocked chapters have no panel and are skipped.
                     if (index >= panels.Count) { continue; }
