@@ -82,13 +82,12 @@ public static class AnalyticsMediator
         }
 
         // Init AppsFlyer
-        AppsFlyerWrapper adjust = AppsFlyerWrapper.GetInstance();
-        string iosGroupId = string.Empty;
-        iosGroupId = "com.lanvavia.chefsquest";
-        adjust.Init("YOUR_APPSFLYER_DEV_KEY", iosGroupId, firstPlay, "YOUR_GOOGLE_API_KEY");
+        AppsFlyerWrapper appsFlyer = AppsFlyerWrapper.GetInstance();
+        string iosGroupId = "com.lanvavia.chefsquest";
+        appsFlyer.Init("YOUR_APPSFLYER_DEV_KEY", iosGroupId, firstPlay, "YOUR_GOOGLE_API_KEY");
         // Each Init call appends to _services. Calling it twice makes every later event go to each
         // service twice.
-        _services.Add(adjust);
+        _services.Add(appsFlyer);
 
         // Init GameAnalytics
         _gameAnalytics = new GameAnalyticsWrapper();
@@ -267,7 +266,7 @@ public static class AnalyticsMediator
         _Storage.purchasedBefore = true;
         // Whole days since install, cut down rather than rounded: 2.9 days gives 2.
         FireEvent("Purchase:FirstPurchase:TimeAfter", (int)((DateTime.UtcNow - _Storage.installDate).TotalDays));
-        FireEvent("Purchase:FirstPurchase:Level", (float)Mediators.ProgressionMediator.GetCompletedLevels());
+        FireEvent("Purchase:FirstPurchase:Level", Mediators.ProgressionMediator.GetCompletedLevels());
         FireEvent("Purchase:FirstPurchase:" + product);
 
         SaveData();
@@ -459,7 +458,7 @@ public static class AnalyticsMediator
         // Only Premium spends also send the completed-level count.
         if (type == "Premium")
         {
-            FireEvent("Purchase:ByLevel:Premium", (float)Mediators.ProgressionMediator.GetCompletedLevels());
+            FireEvent("Purchase:ByLevel:Premium", Mediators.ProgressionMediator.GetCompletedLevels());
         }
     }
 
@@ -535,9 +534,9 @@ public static class AnalyticsMediator
 
     public static void ChefQuestComplete(int quest)
     {
-        AnalyticsMediator.FireEvent("Progression:QuestComplete:Quest" + quest);
+        FireEvent("Progression:QuestComplete:Quest" + quest);
         // Days since install, truncated, as the event value.
-        AnalyticsMediator.FireEvent("Progression:QuestComplete:LifetimeAtQuest" + quest, (int)((DateTime.UtcNow - _Storage.installDate).TotalDays));
+        FireEvent("Progression:QuestComplete:LifetimeAtQuest" + quest, (int)((DateTime.UtcNow - _Storage.installDate).TotalDays));
     }
 }
 

@@ -18,7 +18,7 @@ public class LineDisplayBar : MonoBehaviour
         if(_celebIcon != null)
         {
             // The icon shows only while a celebrity is visiting.
-            _celebIcon.SetActive(!(CelebrityHandler.VisitingCelebrity == null));
+            _celebIcon.SetActive(CelebrityHandler.VisitingCelebrity != null);
         }
     }
 

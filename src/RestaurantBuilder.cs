@@ -30,7 +30,7 @@ public class RestaurantBuilder : MonoBehaviour
 
     private void Awake()
     {
-        RestaurantBuilder.Instance = this;
+        Instance = this;
         editor.InitialiseEditor(this);
     }
 
@@ -64,8 +64,7 @@ public class RestaurantBuilder : MonoBehaviour
 
     public RestaurantBuilding.RestaurantData GetUserData()
     {
-        RestaurantBuilding.RestaurantData result = RestaurantStateAssistant.Load();
-        return result;
+        return RestaurantStateAssistant.Load();
     }
 
     /// <summary>
@@ -290,7 +289,6 @@ public class RestaurantBuilder : MonoBehaviour
         }
         if (themeProduct.Id.Contains(".t3"))
         {
-            RestaurantThemeProduct into = restState.Theme as RestaurantThemeProduct;
             for (int k = 0; k < 2; k++)
             {
                 // Alcoves overlap the last two sections: for size 5 they sit at x = 8 and x = 6.
@@ -302,7 +300,7 @@ public class RestaurantBuilder : MonoBehaviour
                 RestaurantChunk chunkRef = alcove.GetComponent<RestaurantChunk>();
                 chunkRef.CreateAlcove();
                 this.restaurant.Add(chunkRef);
-                chunkRef.shellObject = into.BuildAlcove(chunkRef, k);
+                chunkRef.shellObject = themeProduct.BuildAlcove(chunkRef, k);
                 ZeroPosition(chunkRef.shellObject, chunkRef.shellSpawn);
             }
         }
@@ -439,12 +437,12 @@ public class RestaurantBuilder : MonoBehaviour
         {
             return;
         }
-        var lightningColour = lighting.lightColor;
+        var lightColour = lighting.lightColor;
         var ambientColour = lighting.ambientColor;
 
         for (int matIndex = 0; matIndex < mats.Count; matIndex++)
         {
-            mats[matIndex].SetColor("_LightCol", lightningColour);
+            mats[matIndex].SetColor("_LightCol", lightColour);
             mats[matIndex].SetColor("_AmbientCol", ambientColour);
         }
     }
@@ -494,12 +492,12 @@ public class RestaurantBuilder : MonoBehaviour
                 // library is missing, category 0 is used.
                 int categoryId = Mathf.FloorToInt(Mediators.ProgressionMediator.GetCompletedLevels() / Mediators.ProgressionMediator.LevelsPerChapter);
                 if (!LANTAVAN.AssetLibrary.AssetLibraryAssistant.AssetExists(
-                        ("Food_Information_" + categoryId)))
+                        "Food_Information_" + categoryId))
                 {
                     categoryId = 0;
                 }
                 GameObject lib = LANTAVAN.AssetLibrary.AssetLibraryAssistant.Load<GameObject>(
-                    ("Food_Information_" + categoryId));
+                    "Food_Information_" + categoryId);
                 FoodItemInformation foods = lib.GetComponent<FoodItemInformation>();
                 string[] food = foods.foodIds;
                 if (UnityEngine.Random.Range(0, 100) > 50)

@@ -53,7 +53,7 @@ public class ScoreBarNotch : UnityEngine.MonoBehaviour
 		Vector2 pos = rect.anchoredPosition;
 		// Centres the notch on that point. First star 1000 of 4000, parent 400 wide and notch 20
 		// wide gives x = 100 - 10 = 90.
-		pos.x = (target) * ((RectTransform)rect.parent).rect.width - (rect.rect.width / 2);
+		pos.x = target * ((RectTransform)rect.parent).rect.width - (rect.rect.width / 2);
 		rect.anchoredPosition = pos;
 	}
 }

@@ -31,7 +31,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[0];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[0]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[0]);
             }
             set
             {
@@ -47,7 +47,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[1];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[1]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[1]);
             }
             set
             {
@@ -63,7 +63,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[2];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[2]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[2]);
             }
             set
             {
@@ -79,7 +79,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[3];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[3]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[3]);
             }
             set
             {
@@ -95,7 +95,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[4];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[4]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[4]);
             }
             set
             {
@@ -111,7 +111,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[5];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[5]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[5]);
             }
             set
             {
@@ -127,7 +127,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[6];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[6]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[6]);
             }
             set
             {
@@ -143,7 +143,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[7];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[7]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[7]);
             }
             set
             {
@@ -159,7 +159,7 @@ namespace RestaurantBuilding
                 {
                     return this.activeProducts[8];
                 }
-                return this.GetDefaultproduct(LANTAVAN.Server.Constants.INTIAL_RESTAURANT_CONFIGURATION[8]);
+                return this.GetDefaultproduct(Constants.INTIAL_RESTAURANT_CONFIGURATION[8]);
             }
             set
             {
@@ -174,9 +174,7 @@ namespace RestaurantBuilding
         {
             //  This is probably going to affect performance, but we're looking for a default member if we're
             //  empty-handed, so we'll take a hit here instead of anywhere else.
-            RestaurantProduct p = ProductList.GetProduct<RestaurantProduct>(id);
-            
-            return p;
+            return ProductList.GetProduct<RestaurantProduct>(id);
         }
         
         public List<RestaurantProduct> activeProducts;

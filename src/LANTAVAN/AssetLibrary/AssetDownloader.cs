@@ -448,8 +448,7 @@ namespace LANTAVAN.AssetLibrary
             string platform = Platform.GetCurrentPlatform(false);
             #endif
 
-            string url = string.Format("{0}/{1}/{2}.unity3d", ConfigAssistant.FileServerPrefix, platform, serverAsset.Name);
-            return url;
+            return string.Format("{0}/{1}/{2}.unity3d", ConfigAssistant.FileServerPrefix, platform, serverAsset.Name);
         }
         #endregion
 

@@ -297,9 +297,7 @@ namespace LANTAVAN.AssetLibrary
         {
             string bundleName = GetBundleName(assetToLoad.ToLower());
 
-            T tObject = AssetLoader.Load<T>(assetToLoad, bundleName, UseAssetBundles);
-
-            return tObject;
+            return AssetLoader.Load<T>(assetToLoad, bundleName, UseAssetBundles);
         }
 
         /// <summary>
@@ -387,11 +385,7 @@ namespace LANTAVAN.AssetLibrary
 
         public static bool BundleExists(string bundleName)
         {
-            bool flag = false;
-
-            flag = BundleCatalogue.Contains(bundleName.ToLower());
-
-            return flag;
+            return BundleCatalogue.Contains(bundleName.ToLower());
         }
 
         public static string GetBundleName(string assetName)

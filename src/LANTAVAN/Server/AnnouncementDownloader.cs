@@ -130,10 +130,9 @@ namespace LANTAVAN.Server
         {
             if (Log.Validate(Log.Type.Server, Log.Verbosity.Entry)) Debug.Log("AnnouncementDownloader() : Load objectId list from disk.");
 
-            var objectIds = FileIO.FileExists("ReadAnnouncements")
+            return FileIO.FileExists("ReadAnnouncements")
                 ? FileIO.Deserialize<List<string>>(Obfuscator.DeObfuscate(FileIO.ReadFromDisk<byte[]>("ReadAnnouncements")))
                 : new List<string>();
-            return objectIds;
         }
 
         private static string GetCurrentPlatform()
