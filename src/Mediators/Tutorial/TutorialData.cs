@@ -9,7 +9,6 @@ using Purchasing;
 using UserInterface.States;
 using SocialModule;
 using RestaurantBuilding;
-using Mediators.Tutorial;
 
 namespace Mediators.Tutorial
 {
@@ -27,7 +26,7 @@ namespace Mediators.Tutorial
 		static System.Action TryTutorial0_0 = () =>
 		{
 			// Players already logged in to Facebook never see this login tip.
-			if(SocialModule.SocialMediator.LoggedInToFb()) return;
+			if(SocialMediator.LoggedInToFb()) return;
 
 			ShowTip(40, CloseTrigger.HandleSelf);
 		};
@@ -42,10 +41,10 @@ namespace Mediators.Tutorial
 			// the scene, and the unlock sound plays.
 			ShowTip(0, CloseTrigger.NextTap, () =>
 			{
-				LandingPanel n = GameObject.FindObjectOfType<LandingPanel>();
-				if (n != null)
+				LandingPanel panel = GameObject.FindObjectOfType<LandingPanel>();
+				if (panel != null)
 				{
-					n.PlayFirstFlyIn();
+					panel.PlayFirstFlyIn();
 				}
 
 				AudioController.Instance.PlaySound("FirstTimeSquareUnlocks");
@@ -459,10 +458,6 @@ namespace Mediators.Tutorial
 		};
 		#endregion
 		
-		public TutorialData()
-		{
-		}
-
 		#region Burner Special Dish Tutorial
 
 		static IsReady Check19_2 = () =>
@@ -510,7 +505,7 @@ namespace Mediators.Tutorial
 						      ShowTip(12, CloseTrigger.StateChange);
 						      // The cast is null when the current state is not the landing screen,
 						      // so the restaurant jiggle is skipped there.
-						      LandingState landing = UserInterface.System.StateMachine.State as LandingState;
+						      LandingState landing = StateMachine.State as LandingState;
 						      if(landing != null)
 						      {
 							      landing.GetControl<LandingControl>().JiggleRestaurant(true);
@@ -526,13 +521,13 @@ namespace Mediators.Tutorial
 														// if the restaurant screen is still the active
 														// state.
 														CheckForStep(GamePosition.Restaurant);
-														RestaurantState currentRestaurant = UserInterface.System.StateMachine.State as RestaurantState;
+														RestaurantState currentRestaurant = StateMachine.State as RestaurantState;
 														if(currentRestaurant != null)
 														{
 															currentRestaurant.GetControl<RestaurantControl>().GetStatBar().PulseCapacity(false);
 														}
 													});
-												RestaurantState restaurant = UserInterface.System.StateMachine.State as RestaurantState;
+												RestaurantState restaurant = StateMachine.State as RestaurantState;
 												if(restaurant != null)
 												{
 													restaurant.GetControl<RestaurantControl>().GetStatBar().PulseCapacity(true);
@@ -611,18 +606,18 @@ namespace Mediators.Tutorial
 				// restaurant's tables.
 				Product p = ProductList.GetProduct( "hb.r.tbl.fr.t1");
 				Store.Purchase(p);
-				RestaurantData r = LANTAVAN.Server.RestaurantStateAssistant.Load();
+				RestaurantData r = RestaurantStateAssistant.Load();
 				// The cast gives null if the product is not a RestaurantProduct, and that null is
 				// what gets saved.
 				r.Tables = p as RestaurantProduct;
-				LANTAVAN.Server.RestaurantStateAssistant.Save(r);
+				RestaurantStateAssistant.Save(r);
 			}));
 			lin.Add( new TutorialSet( "level4", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = Check4_0, action = TryTutorial4_0}, new TutorialStep{GamePosition = GamePosition.WinPopup, IsReady = Check4_2, action = TryTutorial4_2}}, 3, null, ScreenPos.BottomCenter));
 			lin.Add( new TutorialSet( "level5", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = Check5_0, action = TryTutorial5_0}, new TutorialStep{GamePosition = GamePosition.InGame, IsReady = Check5_1, action = TryTutorial5_1}, new TutorialStep{GamePosition = GamePosition.InGame, IsReady = Check5_2, action = TryTutorial5_2}}, 4, null, ScreenPos.BottomCenter));
 			lin.Add( new TutorialSet( "spatula", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = Check6_0, action = TryTutorial6_0}, new TutorialStep{GamePosition = GamePosition.InGame, IsReady = Check6_1, action = TryTutorial6_1}, new TutorialStep{GamePosition = GamePosition.PostGame, IsReady = Check6_2, action = TryTutorial6_2}}, 5, () => 
-			                                 {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Spatula, 3);}));
+			                                 {GameStateAssistant.UpdateVirtualGoods(BoosterType.Spatula, 3);}));
 			lin.Add( new TutorialSet( "firework", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.PostGame, IsReady = Check7_2, action = TryTutorial7_2}}, 7, () => 
-			                                 {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Firework, 3);}));
+			                                 {GameStateAssistant.UpdateVirtualGoods(BoosterType.Firework, 3);}));
 			// Completion grants 50 premium and 200 standard, on top of the 50 premium from the
 			// reward popup.
 			lin.Add( new TutorialSet( "level10", new List<TutorialStep>() { new TutorialStep{ GamePosition = GamePosition.PostGame, IsReady = Check8_2, action = TryTutorial8_2}}, 9, () => 
@@ -632,21 +627,21 @@ namespace Mediators.Tutorial
 			}));
 			lin.Add(new TutorialSet( "celeb", new List<TutorialStep>(){new TutorialStep{GamePosition = GamePosition.Landing, IsReady = Check9_0, action = TryTutorial9_0}, new TutorialStep{GamePosition = GamePosition.Landing, IsReady = Check9_1, action = TryTutorial9_1}, new TutorialStep{GamePosition = GamePosition.Celeb, IsReady = Check9_2, action = TryTutorial9_2}, new TutorialStep{GamePosition = GamePosition.Celeb, IsReady = Check9_3, action = TryTutorial9_3}}, 10, null));
 			lin.Add(new TutorialSet( "pot", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.PostGame, IsReady = Check10_2, action = TryTutorial10_2}}, 11, ()=>
-			                                 {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Pot, 3);}));
+			                                 {GameStateAssistant.UpdateVirtualGoods(BoosterType.Pot, 3);}));
 			lin.Add( new TutorialSet( "matchbox", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.PostGame, IsReady = Check11_2, action = TryTutorial11_2}}, 13, ()=>
-			                                                                                     {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Matchbox, 3);}));
+			                                                                                     {GameStateAssistant.UpdateVirtualGoods(BoosterType.Matchbox, 3);}));
 			lin.Add( new TutorialSet( "notification", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.Landing, IsReady = Check12_0, action = TryTutorial12_0}}, 14, null));
 			lin.Add( new TutorialSet( "swap", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.PostGame, IsReady = Check13_2, action = TryTutorial13_2}}, 17, () =>
 			                                 {
-				LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Swap, 3);
+				GameStateAssistant.UpdateVirtualGoods(BoosterType.Swap, 3);
 			}));
 			lin.Add( new TutorialSet( "airdrop", new List<TutorialStep>() { new TutorialStep{GamePosition = GamePosition.PostGame, IsReady = Check14_2, action = TryTutorial14_2}}, 21, ()=>
-			                                 {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Airdrop, 3);}));
+			                                 {GameStateAssistant.UpdateVirtualGoods(BoosterType.Airdrop, 3);}));
 			lin.Add(new TutorialSet( "level30", new List<TutorialStep>() { new TutorialStep {GamePosition = GamePosition.GameStart, IsReady = Check16_0, action = TryTutorial16_0}, new TutorialStep {GamePosition = GamePosition.SpecialDropped, IsReady = Check16_1, action = TryTutorial16_1}, new TutorialStep {GamePosition = GamePosition.SpecialDropped, IsReady = Check16_2, action = TryTutorial16_2}}, 29, null));
 			lin.Add(new TutorialSet( "multi", new List<TutorialStep>() { new TutorialStep {GamePosition = GamePosition.PostGame, IsReady = Check17_2, action = TryTutorial17_2}}, 32, ()=>
-			                                 {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Multi, 3);}));
+			                                 {GameStateAssistant.UpdateVirtualGoods(BoosterType.Multi, 3);}));
 			lin.Add(new TutorialSet( "blowtorch", new List<TutorialStep>() { new TutorialStep {GamePosition = GamePosition.PostGame, IsReady = Check18_2, action = TryTutorial18_2}}, 35, ()=>
-			                                 {LANTAVAN.Server.GameStateAssistant.UpdateVirtualGoods(LANTAVAN.Server.BoosterType.Blowtorch, 3);}));
+			                                 {GameStateAssistant.UpdateVirtualGoods(BoosterType.Blowtorch, 3);}));
 			lin.Add (new TutorialSet( "burnerIntro", new List<TutorialStep> { new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = Check19_2, action = TryTutorial19_2}}, 91, null));
 			lin.Add ( new TutorialSet( "bombObjective", new List<TutorialStep>() { new TutorialStep {GamePosition = GamePosition.GameStart, IsReady = Check20_2, action = TryTutorial20_2}}, 134));
 
@@ -710,7 +705,7 @@ namespace Mediators.Tutorial
 						// until the next booster's checkpoint clears. The blowtorch tip instead
 						// stops after 40 completed levels.
 						if(TutorialMediator.CheckPointsCleared.Contains("swap")) return;
-                                                UserInterface.States.GameControl.ShowBoosterTutTip("boosterSpatulaDesc");
+                                                GameControl.ShowBoosterTutTip("boosterSpatulaDesc");
 					}}
 			}, -1));
 			nonLin.Add( new TutorialSet( "swapTutTip", new List<TutorialStep>(){ new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = () => 
@@ -720,7 +715,7 @@ namespace Mediators.Tutorial
 					action = () =>
 					{
 						if(TutorialMediator.CheckPointsCleared.Contains("airdrop")) return;
-						UserInterface.States.GameControl.ShowBoosterTutTip("boosterSwapDesc");
+						GameControl.ShowBoosterTutTip("boosterSwapDesc");
 					}}
 			}, -1));
 			nonLin.Add( new TutorialSet( "airdropTutTip", new List<TutorialStep>(){ new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = () => 
@@ -730,7 +725,7 @@ namespace Mediators.Tutorial
 					action = () =>
 					{
 						if(TutorialMediator.CheckPointsCleared.Contains("blowtorch")) return;
-						UserInterface.States.GameControl.ShowBoosterTutTip("boosterAirdropDesc");
+						GameControl.ShowBoosterTutTip("boosterAirdropDesc");
 					}}
 			}, -1));
 			nonLin.Add( new TutorialSet( "blowtorchTutTip", new List<TutorialStep>(){ new TutorialStep{GamePosition = GamePosition.GameStart, IsReady = () => 
@@ -741,7 +736,7 @@ namespace Mediators.Tutorial
 					{
 						// More than 40 completed levels ends the blowtorch tip, for example at 41.
 						if(ProgressionMediator.GetCompletedLevels() > 40) return;
-						UserInterface.States.GameControl.ShowBoosterTutTip("boosterBlowtorchDesc");
+						GameControl.ShowBoosterTutTip("boosterBlowtorchDesc");
 					}}
 			}, -1));  
 
