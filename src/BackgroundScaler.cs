@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BackgroundScaler : UnityEngine.MonoBehaviour {
+public class BackgroundScaler : MonoBehaviour {
 	public Camera targetCamera;
 	public float minSize = 5.0f;
 	public float multiplier = 0.2f;

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Shows the plates left, replaced by the tick once the count reaches zero.
 /// </summary>
-[UnityEngine.RequireComponent(typeof(UnityEngine.UI.Text))]
-public class BlockCounter : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(Text))]
+public class BlockCounter : MonoBehaviour
 {
 	public GameObject tick;
 	Text label;

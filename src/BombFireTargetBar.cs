@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class BombFireTargetBar : UnityEngine.MonoBehaviour
+public class BombFireTargetBar : MonoBehaviour
 {
 	public Transform[] items;
 	public Text[] counters;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Six colour goal slots, shown only when the level target is listed in the sibling ModeMask.
 /// </summary>
-public class ColorTargetBar : UnityEngine.MonoBehaviour
+public class ColorTargetBar : MonoBehaviour
 {
 	public Transform[] items;
 	public Text[] counters;

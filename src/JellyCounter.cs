@@ -4,8 +4,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Shows the jelly left, replaced by the tick once the count reaches zero.
 /// </summary>
-[UnityEngine.RequireComponent(typeof(UnityEngine.UI.Text))]
-public class JellyCounter : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(Text))]
+public class JellyCounter : MonoBehaviour
 {
 	public GameObject tick;
 	Text label;

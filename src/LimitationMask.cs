@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows or hides every direct child depending on whether the level's limitation appears in
 /// visibleMask.
 /// </summary>
-public class LimitationMask : UnityEngine.MonoBehaviour
+public class LimitationMask : MonoBehaviour
 {
 	public Limitation[] visibleMask;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Shows or hides every direct child by the level target. ColorTargetBar reads visibleMask from
 /// here as well.
 /// </summary>
-public class ModeMask : UnityEngine.MonoBehaviour
+public class ModeMask : MonoBehaviour
 {
 	public FieldTarget[] visibleMask;
 

@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[UnityEngine.RequireComponent(typeof(UnityEngine.UI.Text))]
-public class MoveCounter : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(Text))]
+public class MoveCounter : MonoBehaviour
 {
 	public Animator warnAnimator;
 	Text label;

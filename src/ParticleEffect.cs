@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Applies a sorting layer and optionally destroys itself once the effect has run its course.
 /// </summary>
-public class ParticleEffect : UnityEngine.MonoBehaviour {
-	private UnityEngine.ParticleSystem ps;
+public class ParticleEffect : MonoBehaviour {
+	private ParticleSystem ps;
 
 	public string sortingLayer;
 	public int sortingOrder;

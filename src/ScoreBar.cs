@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[UnityEngine.RequireComponent(typeof(UnityEngine.UI.Slider))]
-public class ScoreBar : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(Slider))]
+public class ScoreBar : MonoBehaviour
 {
 	Slider slider;
 	private float target;

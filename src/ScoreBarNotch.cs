@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Sits along the parent's width at its star score as a fraction of the third-star score.
 /// </summary>
-[UnityEngine.RequireComponent(typeof(UnityEngine.RectTransform))]
-public class ScoreBarNotch : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(RectTransform))]
+public class ScoreBarNotch : MonoBehaviour
 {
 	private RectTransform rect;
 	public StarType star;

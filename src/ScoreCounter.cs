@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[UnityEngine.RequireComponent(typeof(UnityEngine.UI.Text))]
-public class ScoreCounter : UnityEngine.MonoBehaviour {
+[RequireComponent(typeof(Text))]
+public class ScoreCounter : MonoBehaviour {
 
 	Text label;
 	int target;

@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Lights once the score reaches this star's threshold, with one sound per lighting.
 /// </summary>
-[UnityEngine.RequireComponent(typeof(UnityEngine.UI.Image))]
-public class ScoreStar : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(UnityEngine.UI.Image))]
+public class ScoreStar : MonoBehaviour
 {
 	private const string _ANIM_BOOL = "On";
 	public StarType starType;

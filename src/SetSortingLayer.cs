@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Sets layer and order on the renderer that matches type. That component must be on this object.
 /// </summary>
-public class SetSortingLayer : UnityEngine.MonoBehaviour {
+public class SetSortingLayer : MonoBehaviour {
 	public enum SortingLayerType {
 		Mesh,
 		Particle,

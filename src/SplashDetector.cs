@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The last instance to run Awake wins. The static getters need one to have woken first.
 /// </summary>
-public class SplashDetector : UnityEngine.MonoBehaviour {
+public class SplashDetector : MonoBehaviour {
 	public static SplashDetector Detector { get; private set; }
 	
 	// Methods

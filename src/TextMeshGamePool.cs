@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Same no-repeat random pool, but the bubble text is set from integer indexes.
 /// </summary>
-public class TextMeshGamePool : UnityEngine.MonoBehaviour, IPool
+public class TextMeshGamePool : MonoBehaviour, IPool
 {
 	// Fields
 	private const int _MAX_RANDOM = 6;
@@ -55,7 +55,7 @@ public class TextMeshGamePool : UnityEngine.MonoBehaviour, IPool
 		// _MAX_RANDOM only sets the starting capacity. The entry count follows _comboIndexes.
 		_list = new System.Collections.Generic.List<ComboBubble> (_MAX_RANDOM);
 		for (int i = 0; i < _comboIndexes.Length; i++) {
-			var clone = UnityEngine.GameObject.Instantiate (_usePrefab);
+			var clone = GameObject.Instantiate (_usePrefab);
 			if (clone == null) {
 				continue;
 			}
