@@ -44,14 +44,14 @@ namespace UserInterface.States
         {
             // One more than the completed count, so the chapter currently being played also gets a
             // panel.
-            int completedLevels = ProgressionMediator.GetCompletedRegions() + 1;
+            int unlockedRegions = ProgressionMediator.GetCompletedRegions() + 1;
             int chapterCount = ChapterMediator.GetChapterAmount();
 
             List<LandingPanel> panels = new List<LandingPanel>();
 
             // Panels are created in chapter order, so panels[i] is chapter i; the friend overlay
             // below relies on that index.
-            for (int i = 0; i < completedLevels; ++i)
+            for (int i = 0; i < unlockedRegions; ++i)
             {
                 if (i >= chapterCount) { break; }
 
@@ -63,7 +63,7 @@ namespace UserInterface.States
 
             // Only when every chapter is complete is the ending panel appended after the last
             // postcard.
-            if (completedLevels > chapterCount)
+            if (unlockedRegions > chapterCount)
             {
                 GameObject endingPanel = Instantiate(_endingPanelPrefab);
                 endingPanel.transform.SetParent(_contentParent, false);
