@@ -1,5 +1,4 @@
 using SocialModule;
-using Server;
 using Mediators;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityQuery;
 using UserInterface;
 using LANTAVAN.Server;
 using UserInterface.System;

@@ -1,7 +1,0 @@
-namespace Server
-{
-    // MessageButton imports this namespace and takes nothing from it.
-    internal static class NamespaceMarker
-    {
-    }
-}
