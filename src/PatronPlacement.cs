@@ -37,7 +37,6 @@ public class PatronPlacement : MonoBehaviour
 
     public void AdjustPatronList()
     {
-        ClearTransforms();
         foreach (RestaurantChunk chunk in RestaurantBuilder.Instance.restaurant)
         {
             RestaurantComponentExtras extras = chunk.middleFloorObject != null
